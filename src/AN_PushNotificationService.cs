@@ -1,0 +1,8 @@
+/// <summary>
+/// Google is 0, so an unset field selects Google.
+/// </summary>
+public enum AN_PushNotificationService {
+	Google = 0,
+	OneSignal = 1,
+	Parse = 2
+}

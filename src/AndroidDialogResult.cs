@@ -1,0 +1,11 @@
+/// <summary>
+/// YES is 0, so an unset result reads as YES, not CLOSED.
+/// </summary>
+public enum AndroidDialogResult {
+	YES = 0,
+	NO = 1,
+	RATED = 2,
+	REMIND = 3,
+	DECLINED = 4,
+	CLOSED = 5
+}
