@@ -20,15 +20,4 @@ public abstract class Kit : IDisposable
 
 	/// <summary>Relaunches the game on the same store.</summary>
 	protected void Relaunch() => Host.Reset(prefsFile);
-
-	protected static GameObject Obj(string name, GameObject parent = null, bool active = true)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
-	protected static T Add<T>(string name, GameObject parent = null, bool active = true) where T : Component =>
-		Obj(name, parent, active).AddComponent<T>();
 }
