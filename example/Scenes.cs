@@ -113,7 +113,6 @@ public static class Scenes
 		m.LoadingTxt = Obj("LoadingTxt", null, false);
 		m.playBtn = Obj("playBtn");
 		m.StarCountAmount = Label("StarCountAmount");
-		Obj("WonCount").AddComponent<WonCount>();
 	}
 
 	public static void CarShop()

@@ -10,7 +10,7 @@ public abstract class Kit : IDisposable
 {
 	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
-	protected Kit() => Host.Reset(prefsFile);
+	protected Kit() => Relaunch();
 
 	public void Dispose()
 	{
@@ -19,5 +19,26 @@ public abstract class Kit : IDisposable
 	}
 
 	/// <summary>Relaunches the game on the same store.</summary>
-	protected void Relaunch() => Host.Reset(prefsFile);
+	protected void Relaunch()
+	{
+		Host.Reset(prefsFile);
+		Scenes.RegisterAll();
+	}
+
+	/// <summary>Loads a scene as the engine would and runs its first frame.</summary>
+	protected static void Open(string scene)
+	{
+		Host.Load(scene);
+		Host.Frame();
+	}
+
+	/// <summary>The player holds a key for one frame.</summary>
+	protected static void Press(KeyCode key)
+	{
+		Input.held.Add(key);
+		Host.Frame();
+		Input.held.Remove(key);
+	}
+
+	protected static string Shown(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 }

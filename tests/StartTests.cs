@@ -3,19 +3,10 @@ using Xunit;
 
 public class StartTests : Kit
 {
-	static void FirstScene() => Host.Scene("Scene0Init", () =>
-	{
-		var go = new GameObject("Init");
-		go.AddComponent<Scene0Init>();
-		go.AddComponent<WaitNLoad>();
-	});
-
 	[Fact]
 	public void FirstLaunchWritesDefaultsKeepsProgressAndLoadsTheSplash()
 	{
-		FirstScene();
-		Host.Load("Scene0Init");
-		Host.Frame();
+		Open("Scene0Init");
 		Assert.Equal(100, PlayerPrefs.GetInt("EarnedVDollar"));
 		Assert.Equal("0999999999999999999999", PlayerPrefs.GetString("StarLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundON"));
@@ -27,9 +18,8 @@ public class StartTests : Kit
 		PlayerPrefs.SetInt("EarnedVDollar", 650);
 		PlayerPrefs.SetInt("GetAds", 0);
 		Relaunch();
-		FirstScene();
-		Host.Load("Scene0Init");
-		Host.Run(0.95f);
+		Open("Scene0Init");
+		Host.Run(0.9f);
 		Assert.Equal(650, PlayerPrefs.GetInt("EarnedVDollar"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GetAds"));
 		Assert.Equal("Scene0Init", Application.loadedLevelName);

@@ -340,6 +340,7 @@ namespace UnityEngine.Analytics
 	{
 		/// <summary>Events sent, in order.</summary>
 		public static readonly List<(string name, IDictionary<string, object> data)> sent = new List<(string, IDictionary<string, object>)>();
+		static Analytics() => Host.Resets += sent.Clear;
 		public static void CustomEvent(string name, IDictionary<string, object> data) => sent.Add((name, data));
 	}
 }

@@ -31,6 +31,10 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
 
+		/// <summary>The active components of that type in the scene.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Object =>
+			Host.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var go = original as GameObject ?? (original as Component).gameObject;
