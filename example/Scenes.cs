@@ -173,6 +173,7 @@ public static class Scenes
 	{
 		var car = Host.Prefab(name);
 		car.AddComponent<Rigidbody>();
+		car.AddComponent<BoxCollider>();
 		car.AddComponent<VehicleController>();
 		car.AddComponent<VehicleStandardInput>();
 		car.AddComponent<VehicleRandomInput>().enabled = false;
@@ -208,6 +209,7 @@ public static class Scenes
 		var type = typeof(Level1).Assembly.GetType("Level" + n);
 		var level = Obj("Level" + n).AddComponent(type);
 		var cars = CarNames.Select(Car).ToArray();
+		int spawn = 0;
 		foreach (var f in type.GetFields().Where(f => f.GetValue(level) == null))
 		{
 			object value = null;
@@ -232,6 +234,7 @@ public static class Scenes
 				bar.cashManager = cash.gameObject;
 				value = bar;
 			}
+			if (f.Name.StartsWith("spawnPoint") && value is GameObject point) point.transform.position = new Vector3(10f * ++spawn, 0f, 0f);
 			if (value != null) f.SetValue(level, value);
 		}
 		var fuelBar = (VehicleFuelBar)type.GetField("VFB").GetValue(level);
