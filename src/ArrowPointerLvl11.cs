@@ -9,5 +9,6 @@ public class ArrowPointerLvl11 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		transform.LookAt (manager.PickBtn == null ? winningPoint : firstPoint);
 	}
 }

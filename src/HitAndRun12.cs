@@ -105,7 +105,7 @@ public class HitAndRun12 : MonoBehaviour {
 		// must match it.
 		if (other.gameObject.name == "PickTrigger (1)") {
 			
-			mainScript.PickBtn.SetActive(true);
+			mainScript.PickBtn2.SetActive(true);
 		}
 
 		if (other.gameObject.name == "DropTrigger") {
