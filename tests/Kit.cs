@@ -40,5 +40,8 @@ public abstract class Kit : IDisposable
 		Input.held.Remove(key);
 	}
 
+	protected static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
+	protected static bool Active(string path) => GameObject.Find(path) != null;
+
 	protected static string Shown(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 }

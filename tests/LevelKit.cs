@@ -24,8 +24,6 @@ public abstract class LevelKit : Kit
 		Scenes.Touch(Race(n) ? "WinLost" : "WinTrigger");
 	}
 
-	protected static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
-	protected static bool Active(string path) => GameObject.Find(path) != null;
 	protected static T Level<T>() where T : Component => Object.FindObjectsOfType<T>()[0];
 
 	/// <summary>Stars collected in this run, as the Star pickups count them.</summary>

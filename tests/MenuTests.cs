@@ -6,8 +6,6 @@ using Xunit;
 
 public class MenuTests : Kit
 {
-	static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
-	static bool Active(string path) => GameObject.Find(path) != null;
 
 	[Fact]
 	public void SplashConnectsThenFadesOutAndOpensTheMainMenu()

@@ -6,8 +6,6 @@ using Xunit;
 
 public class ShopTests : Kit
 {
-	static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
-	static bool Active(string path) => GameObject.Find(path) != null;
 	static Scene4LevelManager Shop() => Find<Scene4LevelManager>("Scene4LevelManager");
 	static float Fuel() => Find<Image>("FuelBar").fillAmount;
 

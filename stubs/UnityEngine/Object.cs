@@ -16,7 +16,6 @@ namespace UnityEngine
 		static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
 		public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => !Dead(o);
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && destroyed;
 		public override int GetHashCode() => base.GetHashCode();
 
@@ -160,7 +159,6 @@ namespace UnityEngine
 
 		public void StopCoroutine(string method) => Host.invokes.RemoveAll(p => p.target == this && p.routine != null && p.method == method);
 
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class Coroutine { }
