@@ -14,8 +14,8 @@ public abstract class Kit : IDisposable
 
 	public void Dispose()
 	{
-		Assert.Empty(Host.errors);
 		File.Delete(prefsFile);
+		Assert.Empty(Host.errors);
 	}
 
 	/// <summary>Relaunches the game on the same store.</summary>
