@@ -265,7 +265,7 @@ public class ShopTests : Kit
 			Assert.Equal((p.money, p.noAds, p.unRepair, p.unFuel), (PlayerPrefs.GetInt("EarnedVDollar"), PlayerPrefs.GetInt("noAds"), PlayerPrefs.GetInt("UnRepair"), PlayerPrefs.GetInt("UnFuel")));
 			Assert.Equal(p.sku, AndroidInAppPurchaseManager.instance.consumed.Last());
 			Host.Frame();
-			Assert.Equal("V$: " + (p.money >= 1000000 ? "" : p.money.ToString()), Shown("CashManager/VDText"));
+			Assert.Equal("V$: " + p.money, Shown("CashManager/VDText"));
 		}
 		buy.freeVD();
 		Host.Frame();
