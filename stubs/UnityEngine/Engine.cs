@@ -63,19 +63,24 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The store, loaded from the default file on first use.</summary>
+		static Dictionary<string, object> Values
+		{
+			get
+			{
+				if (file == null) Open(null);
+				return values;
+			}
+		}
+
 		static void Set(string key, object value)
 		{
-			values[key] = value;
-			if (file == null) Open(null);
+			Values[key] = value;
 			File.WriteAllLines(file, values.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + (kv.Value is int ? "int" : kv.Value is float ? "float" : "string") + "\t"
 				+ Uri.EscapeDataString(Convert.ToString(kv.Value, System.Globalization.CultureInfo.InvariantCulture))));
 		}
 
-		static object Get(string key)
-		{
-			if (file == null) Open(null);
-			return values.TryGetValue(key, out var v) ? v : null;
-		}
+		static object Get(string key) => Values.TryGetValue(key, out var v) ? v : null;
 
 		public static bool HasKey(string key) => Get(key) != null;
 		public static int GetInt(string key) => Get(key) is int i ? i : 0;
@@ -133,7 +138,7 @@ namespace UnityEngine
 		{
 			hit = default;
 			float best = float.MaxValue;
-			foreach (var box in Host.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()).Where(b => b.enabled))
+			foreach (var box in Object.FindObjectsOfType<BoxCollider>().Where(b => b.enabled))
 			{
 				var t = box.transform;
 				var c = t.position + box.center;
@@ -172,8 +177,7 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 
-		public static Camera main => Host.objects.Where(o => o.inScene && o.activeInHierarchy && o.tag == "MainCamera")
-			.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+		public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 
 		/// <summary>A pinhole camera on this transform over Screen.width x Screen.height.</summary>
 		public Ray ScreenPointToRay(Vector3 p)

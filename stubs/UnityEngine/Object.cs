@@ -32,7 +32,7 @@ namespace UnityEngine
 
 		/// <summary>The active components of that type in the scene.</summary>
 		public static T[] FindObjectsOfType<T>() where T : Object =>
-			Host.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+			Host.Live().SelectMany(o => o.components.OfType<T>()).ToArray();
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -101,9 +101,9 @@ namespace UnityEngine
 		public static GameObject Find(string path)
 		{
 			var parts = path.Split('/');
-			foreach (var go in Host.objects.ToList())
+			foreach (var go in Host.Live())
 			{
-				if (!go.inScene || !go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
+				if (go.name != parts[parts.Length - 1]) continue;
 				var t = go.transform;
 				int i = parts.Length - 1;
 				while (i > 0 && t.parent != null && t.parent.name == parts[i - 1]) { t = t.parent; i--; }
