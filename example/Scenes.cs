@@ -20,6 +20,10 @@ public static class Scenes
 		Host.Scene("Scene2Main", MainMenu);
 		Host.Scene("Scene3Level", LevelSelect);
 		Host.Scene("Scene4CarShop", CarShop);
+		Host.Scene("Scene5FreeVD", FreeVD);
+		Host.Scene("Scene6Buy", BuyVD);
+		Host.Scene("Scene7Setting", Settings);
+		Host.Scene("Scene8RateUs", RateUs);
 		for (int n = 1; n <= 21; n++)
 		{
 			int level = n;
@@ -168,6 +172,42 @@ public static class Scenes
 		ads.cashManager = cash;
 	}
 
+	public static void FreeVD()
+	{
+		var m = Add<Scene5FreeVD>("FreeVD");
+		m.sound = new AudioClip();
+		m.imageForPosting = new Texture2D(4, 4);
+		m.dialog = Label("Dialog");
+		m.cashManager = Cash();
+		m.LoadingTxt = Obj("LoadingTxt", null, false);
+	}
+
+	public static void BuyVD()
+	{
+		var m = Add<Scene6LevelManager>("Buy");
+		m.sound = new AudioClip();
+		m.LoadingTxt = Obj("LoadingTxt", null, false);
+		m.googleBilling = m.gameObject.AddComponent<GoogleBilling>();
+		m.googleBilling.cashManager = Cash();
+	}
+
+	public static void Settings()
+	{
+		var m = Add<Scene7LevelManager>("Settings");
+		m.sound = new AudioClip();
+		m.SoundOnOff = new[] { new Sprite { name = "on" }, new Sprite { name = "off" } };
+		m.soundBtn = Add<Image>("SoundBtn");
+		m.CreditsUi = Obj("Credits", null, false);
+		m.LoadingTxt = Obj("LoadingTxt", null, false);
+	}
+
+	public static void RateUs()
+	{
+		var m = Add<Scene8LevelManager>("RateUs");
+		m.star1UI = Obj("Star1", null, false);
+		m.star2UI = Obj("Star2", null, false);
+	}
+
 	/// <summary>A car as the levels' prefabs hold it: the kit's components and the children the scripts look up.</summary>
 	public static GameObject Car(string name)
 	{
@@ -255,7 +295,7 @@ public static class Scenes
 		fuel.RefillPopUp = Obj("RefillPopUp", fuel.gameObject, false);
 		fuel.RepairPopUp = Obj("RepairPopUp", fuel.gameObject, false);
 		fuel.FuelAmount = Label("FuelAmount", fuel.RefillPopUp);
-		fuel.fuelBar = Add<Image>("FuelBar", fuel.gameObject);
+		fuel.fuelBar = fuelBar.verticle;
 		var ads = Add<GetCoinsButton>("AddGo");
 		ads.gameObject.AddComponent<Button>();
 		ads.cashManager = cash;

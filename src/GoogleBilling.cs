@@ -10,6 +10,11 @@ public class GoogleBilling : MonoBehaviour {
 		AndroidInAppPurchaseManager.ActionProductPurchased += OnProductPurchased;
 		#endregion
 	}
+
+	void OnDestroy(){
+		AndroidInAppPurchaseManager.ActionRetrieveProducsFinished -= OnRetriveProductsFinised;
+		AndroidInAppPurchaseManager.ActionProductPurchased -= OnProductPurchased;
+	}
 	
 	
 	private static void OnRetriveProductsFinised(BillingResult result) {

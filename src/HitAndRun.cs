@@ -90,9 +90,7 @@ public class HitAndRun : MonoBehaviour {
 	void OnCollisionStay(Collision collision) {
 		if (Application.loadedLevelName == "Level1") {
 			if (collision.gameObject.name == "copCar" || collision.gameObject.name == "Cop_1" || collision.gameObject.name == "Cop_2") {
-				// Exact float equality with Time.time rarely holds, so this check passes only when
-				// a frame lands exactly on time1.
-				if (Time.time == time1) {
+				if (Time.time >= time1) {
 					pauseGame.pause = true;
 					mainScript.copBusted = true;
 					mainScript.Loss ();

@@ -142,7 +142,7 @@ public class HitAndRun10 : MonoBehaviour
 
 
             // If the car flips at t=10 and stays flipped, this fires on every frame from t=12 on.
-            if (Time.time >= upDown + 2)
+            if (Time.time >= upDown + 2 && gameObject.name == "myplayer")
 
             {
 

@@ -140,7 +140,7 @@ public class HitAndRun15 : MonoBehaviour {
 
 
 			// Flipping at t=1 and staying flipped loses at t>=3.
-			if (Time.time >= upDown + 2)
+			if (Time.time >= upDown + 2 && gameObject.name == "myplayer")
 
 			{
 

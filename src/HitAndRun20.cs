@@ -138,7 +138,7 @@ public class HitAndRun20 : MonoBehaviour
 
 
             // Flipping at t=15 and staying flipped loses at t>=17.
-            if (Time.time >= upDown + 2)
+            if (Time.time >= upDown + 2 && gameObject.name == "myplayer")
 
             {
 

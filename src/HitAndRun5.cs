@@ -88,7 +88,7 @@ public class HitAndRun5 : MonoBehaviour
 					}
 					// Flipped at 5.0 s means Loss at 7.0 s, repeated each frame while still
 					// flipped.
-					if(Time.time >= upDown + 2f)
+					if(Time.time >= upDown + 2f && gameObject.name == "myplayer")
 					{
 						mainScript.Loss ();
 					}

@@ -29,6 +29,12 @@ public class InitOneSig : MonoBehaviour {
 		
 	}
 
+	void OnDestroy (){
+		GoogleCloudMessageService.ActionCMDRegistrationResult -= HandleActionCMDRegistrationResult;
+		GoogleCloudMessageService.ActionCouldMessageLoaded -= OnMessageLoaded;
+		GoogleCloudMessageService.ActionGameThriveNotificationReceived -= HandleNotification;
+	}
+
 	private void LoadLastMessage() {
 		GoogleCloudMessageService.instance.LoadLastMessage ();
 	}

@@ -71,7 +71,7 @@ public class Level10 : MonoBehaviour
 		playerCarA.AddComponent<HitAndRun10>();
 		playerCarA.GetComponent<Customizations> ().enabled = false;
 
-		// The rival is cloned from the prefab, because carInUse still points to it at this point.
+		// The rival is cloned from the spawned player car, because carInUse now points to it.
 		playerCarB = Instantiate (carInUse, spawnPointB.transform.position, spawnPointB.transform.rotation);
 		carInUse = playerCarB;
 		carInUse.name = "aiplayer";

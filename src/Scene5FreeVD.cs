@@ -18,6 +18,11 @@ public class Scene5FreeVD : MonoBehaviour {
 		}
 		AndroidInstagramManager.OnPostingCompleteAction += OnPostingCompleteAction;
 	}
+
+	void OnDestroy()
+	{
+		AndroidInstagramManager.OnPostingCompleteAction -= OnPostingCompleteAction;
+	}
 	
 	void Update()
 	{

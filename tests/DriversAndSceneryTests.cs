@@ -153,23 +153,27 @@ public class DriversAndSceneryTests : LevelKit
 	}
 
 	[Fact]
-	public void CopSteeringIsClampedAndACopLeftFarBehindIsReplaced()
+	public void CopSteeringIsClampedAndACopLeftFarBehindIsReplacedEachTime()
 	{
 		StartLevel(1);
 		Find<copInstantiation>("copInstantiation").spawnCop();
 		var player = GameObject.Find("myplayer").transform;
 		player.position = new Vector3(100f, 0f, 10f);
 		Host.Frame();
-		var first = GameObject.Find("copCar");
-		Assert.Equal(45f, first.transform.Find("CC_ME_Wheel_FR (1)").localEulerAngles.y, 2);
-		GameObject.Find("SpawnCop").transform.position = new Vector3(190f, 0f, 0f);
-		player.position = new Vector3(200f, 0f, 0f);
-		Host.Frame();
-		Assert.True(first == null);
 		var cop = GameObject.Find("copCar");
-		Assert.Equal(new Vector3(190f, 0f, 0f), cop.transform.position);
-		Assert.True(cop.GetComponent<VehicleRandomInput>().enabled);
-		Assert.False(cop.GetComponent<VehicleStandardInput>().enabled);
+		Assert.Equal(45f, cop.transform.Find("CC_ME_Wheel_FR (1)").localEulerAngles.y, 2);
+		for (int i = 1; i <= 3; i++)
+		{
+			var left = cop;
+			GameObject.Find("SpawnCop").transform.position = new Vector3(190f * i, 0f, 0f);
+			player.position = new Vector3(200f * i, 0f, 0f);
+			Host.Frames(2);
+			Assert.True(left == null);
+			cop = GameObject.Find("copCar");
+			Assert.Equal(new Vector3(190f * i, 0f, 0f), cop.transform.position);
+			Assert.True(cop.GetComponent<VehicleRandomInput>().enabled);
+			Assert.False(cop.GetComponent<VehicleStandardInput>().enabled);
+		}
 	}
 
 	[Fact]

@@ -29,13 +29,19 @@ public class LevelTests : LevelKit
 	}
 
 	[Fact]
-	public void Level1CopHoldingTheCarForTwoSecondsBustsIt()
+	public void Level1CopHoldingTheCarForTwoSecondsBustsItAndAShorterContactDoesNot()
 	{
 		StartLevel(1);
 		Find<copInstantiation>("copInstantiation").spawnCop();
-		Host.Frame();
+		Host.Frames(21);
+		var car = Find<BoxCollider>("myplayer/MainBody");
 		var cop = Find<BoxCollider>("copCar/MainBody");
-		Host.Collide(Find<BoxCollider>("myplayer/MainBody"), cop, new Vector3(0f, 0f, 10f), new Vector3(1f, 0f, 2f));
+		Host.Collide(car, cop, new Vector3(0f, 0f, 10f), new Vector3(1f, 0f, 2f));
+		Host.Run(1.9f);
+		Host.Separate(car, cop);
+		Host.Run(1f);
+		Assert.False(Level<Level1>().copBusted || Active("lossUI"));
+		Host.Collide(car, cop, new Vector3(0f, 0f, 10f), new Vector3(1f, 0f, 2f));
 		Host.Run(2.05f);
 		Assert.True(Level<Level1>().copBusted);
 		Assert.Equal("\"Busted\"", Shown("LostTxt"));
@@ -70,6 +76,22 @@ public class LevelPartsTests : LevelKit
 		Assert.Equal(0, PlayerPrefs.GetInt("WinTotal"));
 		Assert.True(Active("lossUI"));
 		Assert.False(Active("aiplayer") || Active("myplayer"));
+	}
+
+	[Theory]
+	[InlineData(5)] [InlineData(10)] [InlineData(15)] [InlineData(20)]
+	public void OnlyThePlayersCarLosesTheRaceForStayingUpsideDown(int n)
+	{
+		StartLevel(n);
+		Host.Run(3.3f);
+		GameObject.Find("aiplayer").transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+		Host.Run(2.2f);
+		Assert.False(Active("lossUI"));
+		Assert.Equal(0, PlayerPrefs.GetInt("EarnedVDollar"));
+		GameObject.Find("myplayer").transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+		Host.Run(2.05f);
+		Assert.True(Active("lossUI"));
+		Assert.Equal(50, PlayerPrefs.GetInt("EarnedVDollar"));
 	}
 
 	[Theory]
@@ -126,6 +148,8 @@ public class LevelPartsTests : LevelKit
 		Assert.True(Find<ParticleSystem>("CashParticles").isPlaying && Find<AudioSource>("CashSound").isPlaying);
 		var cash = Find<BoxCollider>("Cash");
 		Assert.False(cash.enabled || cash.GetComponent<MeshRenderer>().enabled);
+		Scenes.Touch("Cash");
+		Assert.Equal(150, PlayerPrefs.GetInt("EarnedVDollar"));
 		Host.Run(59.9f);
 		Assert.False(cash.enabled);
 		Host.Run(0.2f);
@@ -171,6 +195,26 @@ public class LevelPartsTests : LevelKit
 		Drive(10f);
 		Assert.Equal(left, PlayerPrefs.GetFloat("FuelPP0"));
 		Assert.Equal(1, PlayerPrefs.GetInt("OutOfFuel"));
+	}
+
+	[Fact]
+	public void RefuellingInALevelPricesTheFuelBurntAndFillsTheTankTheCarDrains()
+	{
+		PlayerPrefs.SetInt("EarnedVDollar", 1000);
+		StartLevel(7);
+		Drive(37f);
+		var fuel = Find<FuelDamage>("Canvas (1)/FuelDamageBar/fuelDamage");
+		fuel.RefillUI();
+		Assert.Equal("51 V$:", Shown("fuelDamage/RefillPopUp/FuelAmount"));
+		fuel.RefillUsingVD();
+		Assert.Equal("V$: 949", Shown("CashManager/VDText"));
+		Assert.False(Active("fuelDamage/RefillPopUp"));
+		Drive(1f);
+		Assert.InRange(PlayerPrefs.GetFloat("FuelPP2"), 0.99f, 1f);
+		Drive(36f);
+		Find<GetCoinsButton>("AddGo").ShowAdFuel();
+		Drive(1f);
+		Assert.InRange(PlayerPrefs.GetFloat("FuelPP2"), 0.99f, 1f);
 	}
 
 	[Fact]

@@ -143,20 +143,9 @@ public class MenuTests : Kit
 		Assert.False(PlayerPrefs.HasKey("LevelNo"));
 	}
 
-	static void SettingsScene() => Host.Scene("Scene7Setting", () =>
-	{
-		var m = Scenes.Add<Scene7LevelManager>("Settings");
-		m.sound = new AudioClip();
-		m.SoundOnOff = new[] { new Sprite { name = "on" }, new Sprite { name = "off" } };
-		m.soundBtn = Scenes.Add<Image>("SoundBtn");
-		m.CreditsUi = Scenes.Obj("Credits", null, false);
-		m.LoadingTxt = Scenes.Obj("LoadingTxt", null, false);
-	});
-
 	[Fact]
 	public void SettingsToggleSoundBothWaysAndSaveTheControlScheme()
 	{
-		SettingsScene();
 		PlayerPrefs.SetInt("SoundON", 1);
 		Open("Scene7Setting");
 		Assert.Equal("on", Find<Image>("SoundBtn").sprite.name);
@@ -207,7 +196,6 @@ public class MenuTests : Kit
 	[Fact]
 	public void OneMusicObjectPlaysMenuAndLevelClipsAndStopsWhenSoundIsOff()
 	{
-		SettingsScene();
 		PlayerPrefs.SetInt("SoundON", 1);
 		PlayerPrefs.SetString("carChoice", "Car_1");
 		Open("Scene2Main");
@@ -230,12 +218,6 @@ public class MenuTests : Kit
 	[Fact]
 	public void RateUsScreenGoesBackOpensTheStoreAndItsStarPanels()
 	{
-		Host.Scene("Scene8RateUs", () =>
-		{
-			var m = Scenes.Add<Scene8LevelManager>("RateUs");
-			m.star1UI = Scenes.Obj("Star1", null, false);
-			m.star2UI = Scenes.Obj("Star2", null, false);
-		});
 		Open("Scene2Main");
 		Open("Scene8RateUs");
 		var rate = Find<Scene8LevelManager>("RateUs");

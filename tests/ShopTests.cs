@@ -97,7 +97,7 @@ public class ShopTests : Kit
 	}
 
 	[Fact]
-	public void RefuellingInTheShopAndInALevelChargesTheMissingPart()
+	public void RefuellingInTheShopChargesTheMissingPart()
 	{
 		PlayerPrefs.SetInt("EarnedVDollar", 1000);
 		PlayerPrefs.SetFloat("FuelPP0", 0.5f);
@@ -110,20 +110,6 @@ public class ShopTests : Kit
 		Assert.Equal(1f, PlayerPrefs.GetFloat("FuelPP0"));
 		Assert.Equal("V$: 875", Shown("CashManager/VDText"));
 		Assert.False(Active("RefillPopUp"));
-
-		PlayerPrefs.SetFloat("FuelPP0", 0.5f);
-		PlayerPrefs.SetString("carChoice", "Car_1");
-		Open("Level1");
-		var fuel = Find<FuelDamage>("Canvas (1)/FuelDamageBar/fuelDamage");
-		fuel.RefillUI();
-		Assert.Equal("125 V$:", Shown("fuelDamage/RefillPopUp/FuelAmount"));
-		fuel.RefillUsingVD();
-		Assert.Equal(750, PlayerPrefs.GetInt("EarnedVDollar"));
-		Assert.Equal(1f, PlayerPrefs.GetFloat("FuelPP0"));
-		Assert.Equal("V$: 750", Shown("CashManager/VDText"));
-		fuel.RefillUI();
-		fuel.RefillUIClose();
-		Assert.False(Active("fuelDamage/RefillPopUp"));
 	}
 
 	[Fact]
@@ -190,20 +176,9 @@ public class ShopTests : Kit
 		Assert.Equal("No Ads available, Please check your internet connection or try later", AndroidMessage.shown.Single().text);
 	}
 
-	static void FreeScene() => Host.Scene("Scene5FreeVD", () =>
-	{
-		var m = Scenes.Add<Scene5FreeVD>("FreeVD");
-		m.sound = new AudioClip();
-		m.imageForPosting = new Texture2D(4, 4);
-		m.dialog = Scenes.Label("Dialog");
-		m.cashManager = Scenes.Cash();
-		m.LoadingTxt = Scenes.Obj("LoadingTxt", null, false);
-	});
-
 	[Fact]
 	public void FreeMoneyForAPostOrAFollowComesTenSecondsLaterOnce()
 	{
-		FreeScene();
 		Open("Scene5FreeVD");
 		var free = Find<Scene5FreeVD>("FreeVD");
 		free.instagram();
@@ -237,19 +212,9 @@ public class ShopTests : Kit
 		Assert.Equal("Scene4CarShop", Application.loadedLevelName);
 	}
 
-	static void BuyScene() => Host.Scene("Scene6Buy", () =>
-	{
-		var m = Scenes.Add<Scene6LevelManager>("Buy");
-		m.sound = new AudioClip();
-		m.LoadingTxt = Scenes.Obj("LoadingTxt", null, false);
-		m.googleBilling = m.gameObject.AddComponent<GoogleBilling>();
-		m.googleBilling.cashManager = Scenes.Cash();
-	});
-
 	[Fact]
 	public void ApprovedPacksAddTheirMoneyAndFlagsAndAreConsumed()
 	{
-		BuyScene();
 		Open("Scene6Buy");
 		var buy = Find<Scene6LevelManager>("Buy");
 		var packs = new (System.Action press, string sku, int money, int noAds, int unRepair, int unFuel)[]
@@ -273,9 +238,24 @@ public class ShopTests : Kit
 	}
 
 	[Fact]
+	public void APurchaseAndADailyRewardArePaidOnceAfterASecondVisit()
+	{
+		Open("Scene6Buy");
+		Open("Scene6Buy");
+		AndroidInAppPurchaseManager.instance.ApproveNextPurchase();
+		Find<Scene6LevelManager>("Buy").Dollar_2();
+		Assert.Equal(50000, PlayerPrefs.GetInt("EarnedVDollar"));
+		Assert.Single(AndroidInAppPurchaseManager.instance.consumed);
+
+		Open("Scene2Main");
+		Open("Scene2Main");
+		GoogleCloudMessageService.instance.Deliver("Your todays reward is ready", null, true);
+		Assert.Equal(50000 + int.Parse(Shown("DailyReward/DailyBonusAmount")), PlayerPrefs.GetInt("EarnedVDollar"));
+	}
+
+	[Fact]
 	public void AnUnpaidPurchaseChangesNothing()
 	{
-		BuyScene();
 		PlayerPrefs.SetInt("EarnedVDollar", 100);
 		Open("Scene6Buy");
 		Find<Scene6LevelManager>("Buy").Dollar_5();

@@ -171,6 +171,10 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	/// <summary>Marks a private field that Instantiate copies, as it copies public ones.</summary>
+	[AttributeUsage(AttributeTargets.Field)]
+	public class SerializeField : Attribute { }
+
 	[AttributeUsage(AttributeTargets.Class)]
 	public class AddComponentMenu : Attribute
 	{

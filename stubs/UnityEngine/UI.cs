@@ -37,7 +37,7 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
-		float fill = 1f;
+		[SerializeField] float fill = 1f;
 		public Sprite sprite;
 		public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0f, 1f); }
 	}
