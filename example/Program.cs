@@ -26,7 +26,8 @@ public static class Program
 		bool saved = File.Exists(file);
 		Host.Reset(file);
 		Say(saved
-			? $"Starting from the saved progress in {file}: V$ {PlayerPrefs.GetInt("EarnedVDollar")}, XP {PlayerPrefs.GetInt("xP")}, wins {PlayerPrefs.GetInt("WinTotal")}, StarLevel {PlayerPrefs.GetString("StarLevel")}"
+			? $"Starting from the saved progress in {file}: V$ {PlayerPrefs.GetInt("EarnedVDollar")}, XP {PlayerPrefs.GetInt("xP")}, "
+				+ $"wins {PlayerPrefs.GetInt("WinTotal")}, StarLevel {PlayerPrefs.GetString("StarLevel")}"
 			: $"First launch: no saved progress yet ({file})");
 		Scenes.RegisterAll();
 
@@ -43,7 +44,8 @@ public static class Program
 		GameObject.Find("Scene2Main").GetComponent<Scene2Main>().MissionMode();
 		RunUntilLoaded("Scene3Level", 1f);
 		Host.Frame();
-		Say($"Level select: level 1 {Label("StarLevelManager/0/Stars")}, level 2 locked: {GameObject.Find("StarLevelManager/1/Lock") != null}, stars {Label("StarCountAmount")}");
+		Say($"Level select: level 1 {Label("StarLevelManager/0/Stars")}, "
+			+ $"level 2 locked: {GameObject.Find("StarLevelManager/1/Lock") != null}, stars {Label("StarCountAmount")}");
 
 		Say("Player chooses level 1");
 		var select = GameObject.Find("StarLevelManager").GetComponent<StarLevelManager>();
@@ -76,7 +78,8 @@ public static class Program
 		Host.Run(2.1f);
 		Say($"Win screen shown: {GameObject.Find("wonUI") != null}; collected V$ {Label("ColecVDTxt")}, XP gained {Label("xpGainTxt")}, stars {Label("starTxt")}");
 
-		Say($"Saved progress: V$ {PlayerPrefs.GetInt("EarnedVDollar")}, XP {PlayerPrefs.GetInt("xP")}, wins {PlayerPrefs.GetInt("WinTotal")}, StarLevel {PlayerPrefs.GetString("StarLevel")}, fuel of Car_1 {PlayerPrefs.GetFloat("FuelPP0"):F3}");
+		Say($"Saved progress: V$ {PlayerPrefs.GetInt("EarnedVDollar")}, XP {PlayerPrefs.GetInt("xP")}, wins {PlayerPrefs.GetInt("WinTotal")}, "
+			+ $"StarLevel {PlayerPrefs.GetString("StarLevel")}, fuel of Car_1 {PlayerPrefs.GetFloat("FuelPP0"):F3}");
 		foreach (var e in Host.errors) Say("Script error: " + e.Message);
 		return Host.errors.Count == 0 ? 0 : 1;
 	}

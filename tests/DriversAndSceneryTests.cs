@@ -97,8 +97,9 @@ public class DriversAndSceneryTests : LevelKit
 		Host.Run(1.05f);
 		Host.Trigger(car.GetComponent<BoxCollider>(), zone);
 		Assert.Equal(firstIn + 1, Wp(car));
+		GameObject.Find("wp" + (firstIn + 1)).transform.position = new Vector3(100f, 0f, 0f);
 		Host.Run(3f);
-		Assert.InRange(car.transform.eulerAngles.y, 0f, 5f);
+		Assert.InRange(car.transform.eulerAngles.y, 90f, 110f);
 
 		car.GetType().GetField("iAmOut").SetValue(car, true);
 		car.GetType().GetField("wp").SetValue(car, lastOut);
@@ -277,9 +278,9 @@ public class DriversAndSceneryTests : LevelKit
 		Assert.Equal("myplayer", Object.FindObjectsOfType<SparkSelfDestory>().Single().transform.root.name);
 
 		var wall = Find<AudioSource>("Wall");
-		Host.Trigger(Scenes.Add<BoxCollider>("Trigger1 (3)"), Scenes.Add<BoxCollider>("WallZone", wall.gameObject));
-		Assert.Empty(wall.oneShots);
 		wall.gameObject.AddComponent<BoxCollider>();
+		Host.Trigger(Scenes.Add<BoxCollider>("Trigger1 (3)"), wall.GetComponent<BoxCollider>());
+		Assert.Empty(wall.oneShots);
 		Host.Trigger(Scenes.Add<BoxCollider>("Trigger1 (4)"), wall.GetComponent<BoxCollider>());
 		Assert.Single(wall.oneShots);
 		Assert.Equal("Particles", Find<ParticleSystemRenderer>("Smoke").sortingLayerName);
@@ -294,6 +295,11 @@ public class DriversAndSceneryTests : LevelKit
 		var colours = new List<UIVertex>();
 		quad.GetUIVertexStream(colours);
 		Assert.Equal(6, colours.Count);
-		Assert.Equal(new byte[] { 0, 255, 255, 63 }, Enumerable.Range(0, 4).Select(i => { var v = new UIVertex(); quad.PopulateUIVertex(ref v, i); return v.color.r; }));
+		Assert.Equal(new byte[] { 0, 255, 255, 63 }, Enumerable.Range(0, 4).Select(i =>
+		{
+			var v = new UIVertex();
+			quad.PopulateUIVertex(ref v, i);
+			return v.color.r;
+		}));
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,5 +44,5 @@ public abstract class Kit : IDisposable
 	protected static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
 	protected static bool Active(string path) => GameObject.Find(path) != null;
 
-	protected static string Shown(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+	protected static string Shown(string path) => GameObject.Find(path).GetComponent<Text>().text;
 }

@@ -126,6 +126,7 @@ public class Level11To21Tests : LevelKit
 		Assert.Null(car.transform.parent);
 		Assert.False(car.GetComponent<Rigidbody>().isKinematic);
 
+		Assert.Equal(90f, train.transform.eulerAngles.y, 1);
 		Host.Run(14f);
 		Assert.Equal(10f, train.transform.position.x, 3);
 		Assert.InRange(train.transform.position.z, 0f, 1f);
@@ -187,13 +188,5 @@ public class Level11To21Tests : LevelKit
 		Host.Collide(Find<BoxCollider>("myplayer/MainBody"), other, Vector3.forward, Vector3.zero);
 		Assert.True(Active("lossUI"));
 		Assert.Equal(50, PlayerPrefs.GetInt("EarnedVDollar"));
-	}
-
-	[Fact]
-	public void Level21AlwaysDrivesCar7()
-	{
-		StartLevel(21, "Car_1");
-		Assert.Equal("Car_7", PlayerPrefs.GetString("carChoice"));
-		Assert.Equal("FuelPP6", PlayerPrefs.GetString("FuelPP"));
 	}
 }

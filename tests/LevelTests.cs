@@ -1,5 +1,7 @@
 using System.Linq;
+using EVP;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class LevelTests : LevelKit
@@ -10,7 +12,7 @@ public class LevelTests : LevelKit
 	[InlineData(15)] [InlineData(16)] [InlineData(17)] [InlineData(18)] [InlineData(19)] [InlineData(20)] [InlineData(21)]
 	public void EachLevelIsWonThroughItsFinishAndShowsItsStars(int n)
 	{
-		StartLevel(n);
+		StartLevel(n, n == 21 ? "Car_1" : null);
 		Assert.Equal("FuelPP" + (CarFor[n][4] - '1'), PlayerPrefs.GetString("FuelPP"));
 		Assert.False(Active("myplayer/White_glow"));
 		Collected(3);
@@ -59,13 +61,13 @@ public class LevelPartsTests : LevelKit
 		StartLevel(n);
 		var rival = GameObject.Find("aiplayer");
 		Assert.Equal("3", Shown("Timer"));
-		Assert.False(rival.GetComponent<EVP.VehicleRandomInput>().enabled);
+		Assert.False(rival.GetComponent<VehicleRandomInput>().enabled);
 		foreach (var shown in new[] { "2", "1", "GO" })
 		{
 			Host.Run(1.02f);
 			Assert.Equal(shown, Shown("Timer"));
 		}
-		Assert.True(rival.GetComponent<EVP.VehicleRandomInput>().enabled);
+		Assert.True(rival.GetComponent<VehicleRandomInput>().enabled);
 		Host.Run(0.2f);
 		Assert.Equal("", Shown("Timer"));
 		Assert.True(Active("CarControl"));
@@ -185,8 +187,8 @@ public class LevelPartsTests : LevelKit
 	{
 		StartLevel(1);
 		Drive(90f);
-		Assert.InRange(Find<UnityEngine.UI.Image>("FuelBar").fillAmount, 0.49f, 0.51f);
-		Assert.Equal(Find<UnityEngine.UI.Image>("FuelBar").fillAmount, PlayerPrefs.GetFloat("FuelPP0"));
+		Assert.InRange(Find<Image>("FuelBar").fillAmount, 0.49f, 0.51f);
+		Assert.Equal(Find<Image>("FuelBar").fillAmount, PlayerPrefs.GetFloat("FuelPP0"));
 		var bar = Find<VehicleFuelBar>("FuelBar");
 		for (int i = 0; i < 60 * 42; i++) bar.HoldFuelbar();
 		Assert.InRange(PlayerPrefs.GetFloat("FuelPP0"), 0.39f, 0.41f);
@@ -298,10 +300,14 @@ public class LevelPartsTests : LevelKit
 		var level = Level<Level4>();
 		level.FourByFour(true);
 		level.FourByFourSteering(true);
-		var wheels = GameObject.Find("myplayer").GetComponent<EVP.VehicleController>().wheels;
+		var wheels = GameObject.Find("myplayer").GetComponent<VehicleController>().wheels;
 		Assert.True(wheels[0].drive && wheels[1].drive && wheels[2].steer && wheels[3].steer);
 		Assert.False(wheels[2].drive || wheels[0].steer);
-		foreach (var (press, scene) in new (System.Action, string)[] { (level.Restart, "Level4"), (level.menu, "Scene2Main"), (level.HomeBtn, "Scene2Main"), (level.Garage, "Scene4CarShop"), (level.next, "Scene3Level") })
+		var buttons = new (System.Action, string)[]
+		{
+			(level.Restart, "Level4"), (level.menu, "Scene2Main"), (level.HomeBtn, "Scene2Main"), (level.Garage, "Scene4CarShop"), (level.next, "Scene3Level"),
+		};
+		foreach (var (press, scene) in buttons)
 		{
 			Application.LoadLevel("Level9");
 			press();

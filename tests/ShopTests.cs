@@ -227,7 +227,8 @@ public class ShopTests : Kit
 			foreach (var flag in new[] { "EarnedVDollar", "noAds", "UnRepair", "UnFuel" }) PlayerPrefs.SetInt(flag, 0);
 			AndroidInAppPurchaseManager.instance.ApproveNextPurchase();
 			p.press();
-			Assert.Equal((p.money, p.noAds, p.unRepair, p.unFuel), (PlayerPrefs.GetInt("EarnedVDollar"), PlayerPrefs.GetInt("noAds"), PlayerPrefs.GetInt("UnRepair"), PlayerPrefs.GetInt("UnFuel")));
+			var saved = (PlayerPrefs.GetInt("EarnedVDollar"), PlayerPrefs.GetInt("noAds"), PlayerPrefs.GetInt("UnRepair"), PlayerPrefs.GetInt("UnFuel"));
+			Assert.Equal((p.money, p.noAds, p.unRepair, p.unFuel), saved);
 			Assert.Equal(p.sku, AndroidInAppPurchaseManager.instance.consumed.Last());
 			Host.Frame();
 			Assert.Equal("V$: " + p.money, Shown("CashManager/VDText"));

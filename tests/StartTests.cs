@@ -12,7 +12,8 @@ public class StartTests : Kit
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundON"));
 		Assert.Equal(2, PlayerPrefs.GetInt("rated"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GetAds"));
-		foreach (var key in new[] { "xP", "CarUnlock0", "CarUnlock11", "rateUs", "countStar", "WinTotal", "LevelComp", "CarUnlockAchiv", "noAds", "UnRepair", "UnFuel" })
+		var zeros = new[] { "xP", "CarUnlock0", "CarUnlock11", "rateUs", "countStar", "WinTotal", "LevelComp", "CarUnlockAchiv", "noAds", "UnRepair", "UnFuel" };
+		foreach (var key in zeros)
 			Assert.True(PlayerPrefs.HasKey(key) && PlayerPrefs.GetInt(key) == 0, key);
 
 		PlayerPrefs.SetInt("EarnedVDollar", 650);

@@ -26,12 +26,11 @@ public class AndroidPopUp
 	public static readonly List<AndroidPopUp> shown = new List<AndroidPopUp>();
 	static AndroidPopUp() => Host.Resets += shown.Clear;
 
-	public string title, message;
+	public string message;
 	public event Action<AndroidDialogResult> ActionComplete;
 
-	protected AndroidPopUp(string title, string message)
+	protected AndroidPopUp(string message)
 	{
-		this.title = title;
 		this.message = message;
 		shown.Add(this);
 	}
@@ -41,15 +40,16 @@ public class AndroidPopUp
 
 public class AndroidDialog : AndroidPopUp
 {
-	AndroidDialog(string title, string message) : base(title, message) { }
-	public static AndroidDialog Create(string title, string message, string yes, string no) => new AndroidDialog(title, message);
+	AndroidDialog(string message) : base(message) { }
+	public static AndroidDialog Create(string title, string message, string yes, string no) => new AndroidDialog(message);
 }
 
 public class AndroidRateUsPopUp : AndroidPopUp
 {
-	public string url;
-	AndroidRateUsPopUp(string title, string message) : base(title, message) { }
-	public static AndroidRateUsPopUp Create(string title, string message, string url, string yes, string later, string no) => new AndroidRateUsPopUp(title, message) { url = url };
+	AndroidRateUsPopUp(string message) : base(message) { }
+
+	public static AndroidRateUsPopUp Create(string title, string message, string url, string yes, string later, string no) =>
+		new AndroidRateUsPopUp(message);
 }
 
 public static class AndroidSocialGate
@@ -70,7 +70,6 @@ public class GooglePurchaseTemplate
 public class BillingResult
 {
 	public bool isSuccess;
-	public string message;
 	public GooglePurchaseTemplate purchase;
 }
 
@@ -103,28 +102,29 @@ public class AndroidInAppPurchaseManager
 		approveNext = false;
 		ActionProductPurchased?.Invoke(paid
 			? new BillingResult { isSuccess = true, purchase = new GooglePurchaseTemplate { SKU = sku } }
-			: new BillingResult { isSuccess = false, message = "Purchase not paid" });
+			: new BillingResult { isSuccess = false });
 	}
 
 	public void Consume(string sku) => consumed.Add(sku);
 }
 
-public class GooglePlayConnectionResult
-{
-	public bool isSuccess;
-}
+public class GooglePlayConnectionResult { }
 
 public class GooglePlayConnection
 {
 	public static readonly GooglePlayConnection Instance = new GooglePlayConnection();
 	public static GPConnectionState state;
 	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
-	static GooglePlayConnection() => Host.Resets += () => { state = GPConnectionState.STATE_UNCONFIGURED; ActionConnectionResultReceived = null; };
+	static GooglePlayConnection() => Host.Resets += () =>
+	{
+		state = GPConnectionState.STATE_UNCONFIGURED;
+		ActionConnectionResultReceived = null;
+	};
 
 	public void connect()
 	{
 		state = GPConnectionState.STATE_CONNECTED;
-		ActionConnectionResultReceived?.Invoke(new GooglePlayConnectionResult { isSuccess = true });
+		ActionConnectionResultReceived?.Invoke(new GooglePlayConnectionResult());
 	}
 }
 
@@ -136,7 +136,6 @@ public class GooglePlayResult
 
 public class GPLeaderBoard
 {
-	public string id;
 	public long score;
 }
 
@@ -147,10 +146,15 @@ public class GooglePlayManager
 	readonly Dictionary<string, GPLeaderBoard> boards = new Dictionary<string, GPLeaderBoard>();
 	/// <summary>Boards shown, in order.</summary>
 	public readonly List<string> shown = new List<string>();
-	static GooglePlayManager() => Host.Resets += () => { ActionLeaderboardsLoaded = null; Instance.boards.Clear(); Instance.shown.Clear(); };
+	static GooglePlayManager() => Host.Resets += () =>
+	{
+		ActionLeaderboardsLoaded = null;
+		Instance.boards.Clear();
+		Instance.shown.Clear();
+	};
 
 	/// <summary>The host's part: a board that exists on the service.</summary>
-	public GPLeaderBoard AddLeaderBoard(string id) => boards[id] = new GPLeaderBoard { id = id };
+	public GPLeaderBoard AddLeaderBoard(string id) => boards[id] = new GPLeaderBoard();
 
 	public void LoadLeaderBoards()
 	{
@@ -167,10 +171,7 @@ public class GooglePlayManager
 	}
 }
 
-public class GP_GCM_RegistrationResult
-{
-	public bool isSuccess;
-}
+public class GP_GCM_RegistrationResult { }
 
 public class GoogleCloudMessageService
 {
@@ -193,7 +194,7 @@ public class GoogleCloudMessageService
 	public void RgisterDevice()
 	{
 		registered = true;
-		ActionCMDRegistrationResult?.Invoke(new GP_GCM_RegistrationResult { isSuccess = true });
+		ActionCMDRegistrationResult?.Invoke(new GP_GCM_RegistrationResult());
 	}
 
 	public void InitPushNotifications() => listening = true;
@@ -217,7 +218,11 @@ public class AndroidInstagramManager
 	public static event Action<InstagramPostResult> OnPostingCompleteAction;
 	/// <summary>What the next post reports; a test may set a failure.</summary>
 	public static InstagramPostResult result;
-	static AndroidInstagramManager() => Host.Resets += () => { OnPostingCompleteAction = null; result = InstagramPostResult.Success; };
+	static AndroidInstagramManager() => Host.Resets += () =>
+	{
+		OnPostingCompleteAction = null;
+		result = InstagramPostResult.Success;
+	};
 
 	public void Share(Texture2D image, string text) => OnPostingCompleteAction?.Invoke(result);
 }
@@ -228,12 +233,10 @@ public class AN_PlusButton
 	public static readonly List<AN_PlusButton> shown = new List<AN_PlusButton>();
 	static AN_PlusButton() => Host.Resets += shown.Clear;
 
-	public string url;
-	public TextAnchor gravity;
 	public event Action ButtonClicked;
 
-	public AN_PlusButton(string url, AN_PlusBtnSize size, AN_PlusBtnAnnotation annotation) { this.url = url; }
-	public void SetGravity(TextAnchor anchor) => gravity = anchor;
+	public AN_PlusButton(string url, AN_PlusBtnSize size, AN_PlusBtnAnnotation annotation) { }
+	public void SetGravity(TextAnchor anchor) { }
 	public void Show() => shown.Add(this);
 
 	/// <summary>The host's part: the player taps the button.</summary>

@@ -19,7 +19,12 @@ namespace UnityEngine.Advertisements
 		/// <summary>Placements shown, in order ("" for the default one).</summary>
 		public static readonly List<string> shown = new List<string>();
 
-		static Advertisement() => Host.Resets += () => { ready = true; result = ShowResult.Finished; shown.Clear(); };
+		static Advertisement() => Host.Resets += () =>
+		{
+			ready = true;
+			result = ShowResult.Finished;
+			shown.Clear();
+		};
 
 		public static bool IsReady(string placement = null) => ready;
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's services (Time, Application, PlayerPrefs, Input, Screen,
-// Debug) and its plain-state components (Camera, colliders, Rigidbody, renderers, audio,
-// particles, textures). Nothing is rendered, played or simulated.
+// Debug, Physics.Raycast), its plain-state components (Camera, colliders, Rigidbody, renderers,
+// audio, particles, textures), Unity Analytics, and the empty namespaces the scripts name.
+// Nothing is rendered, played or simulated.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,7 +60,8 @@ namespace UnityEngine
 				var p = line.Split('\t');
 				if (p.Length < 3) continue;
 				var v = Uri.UnescapeDataString(p[2]);
-				values[Uri.UnescapeDataString(p[0])] = p[1] == "int" ? int.Parse(v) : p[1] == "float" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
+				values[Uri.UnescapeDataString(p[0])] = p[1] == "int" ? int.Parse(v)
+					: p[1] == "float" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
 			}
 		}
 
@@ -91,7 +93,7 @@ namespace UnityEngine
 		public static void SetString(string key, string value) => Set(key, value);
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -127,7 +129,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public Vector3 point;
 		public Vector2 textureCoord;
 	}
 
@@ -141,7 +142,7 @@ namespace UnityEngine
 			foreach (var box in Object.FindObjectsOfType<BoxCollider>().Where(b => b.enabled))
 			{
 				var t = box.transform;
-				var c = t.position + box.center;
+				var c = t.position;
 				var h = new Vector3(box.size.x * t.localScale.x, box.size.y * t.localScale.y, box.size.z * t.localScale.z) / 2f;
 				float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 				float[] lo = { c.x - h.x, c.y - h.y, c.z - h.z }, hi = { c.x + h.x, c.y + h.y, c.z + h.z };
@@ -150,10 +151,18 @@ namespace UnityEngine
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++)
 				{
-					if (Math.Abs(d[i]) < 1e-9f) { miss = o[i] < lo[i] || o[i] > hi[i]; continue; }
+					if (Math.Abs(d[i]) < 1e-9f)
+					{
+						miss = o[i] < lo[i] || o[i] > hi[i];
+						continue;
+					}
 					float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
 					if (t1 > t2) (t1, t2) = (t2, t1);
-					if (t1 > near) { near = t1; axis = i; }
+					if (t1 > near)
+					{
+						near = t1;
+						axis = i;
+					}
 					far = Math.Min(far, t2);
 					miss = near > far;
 				}
@@ -165,7 +174,6 @@ namespace UnityEngine
 				hit = new RaycastHit
 				{
 					transform = t,
-					point = p,
 					textureCoord = new Vector2((pp[u] - lo[u]) / (hi[u] - lo[u]), (pp[v] - lo[v]) / (hi[v] - lo[v]))
 				};
 			}
@@ -205,7 +213,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 
@@ -216,14 +223,12 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		public Collider collider;
 		public GameObject gameObject;
 		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 
 		internal Collision(Collider other, Vector3 velocity, Vector3 point)
 		{
-			collider = other;
 			gameObject = other.attachedRigidbody != null ? other.attachedRigidbody.gameObject : other.gameObject;
 			relativeVelocity = velocity;
 			contacts = new[] { new ContactPoint { point = point } };
@@ -247,10 +252,14 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (own == null) { own = sharedMaterial == null ? new Material() : new Material(sharedMaterial); sharedMaterial = own; }
+				if (own == null) material = sharedMaterial == null ? new Material() : new Material(sharedMaterial);
 				return own;
 			}
-			set { own = value; sharedMaterial = value; }
+			set
+			{
+				own = value;
+				sharedMaterial = value;
+			}
 		}
 	}
 
@@ -280,7 +289,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Color[] pixels;
-		public bool applied;
 
 		public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGB24, bool mipmap = false)
 		{
@@ -300,7 +308,7 @@ namespace UnityEngine
 					pixels[(y + destY) * width + x + destX] = Color.black;
 		}
 
-		public void Apply() => applied = true;
+		public void Apply() { }
 	}
 
 	public class AudioClip : Object { }
@@ -323,7 +331,7 @@ namespace UnityEngine
 		public void Play() => isPlaying = true;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { LowerCenter }
 
 	public class Sprite : Object { }
 

@@ -146,26 +146,15 @@ namespace UnityEngine
 	{
 		public void Invoke(string method, float delay) => Host.invokes.Add(new Host.Pending { target = this, method = method, due = Time.time + delay });
 
-		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Host.Call(this, method), method);
-		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
-
-		Coroutine StartCoroutine(IEnumerator routine, string method)
+		public void StartCoroutine(string method)
 		{
-			var p = new Host.Pending { target = this, method = method, routine = routine };
+			var p = new Host.Pending { target = this, routine = (IEnumerator)Host.Call(this, method) };
 			Host.invokes.Add(p);
 			Host.Step(p);
-			return new Coroutine();
 		}
-
-		public void StopCoroutine(string method) => Host.invokes.RemoveAll(p => p.target == this && p.routine != null && p.method == method);
-
 	}
 
-	public class Coroutine { }
-
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }

@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutElastic }
+	public enum EaseType { linear }
 
 	enum Kind { MoveBy, MoveTo, PunchScale }
 
