@@ -275,7 +275,14 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Material() { }
-		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
+
+		public Material(Material source)
+		{
+			color = source.color;
+			mainTexture = source.mainTexture;
+			name = source.name;
+		}
+
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
 	}
 

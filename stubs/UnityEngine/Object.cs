@@ -106,7 +106,11 @@ namespace UnityEngine
 				if (go.name != parts[parts.Length - 1]) continue;
 				var t = go.transform;
 				int i = parts.Length - 1;
-				while (i > 0 && t.parent != null && t.parent.name == parts[i - 1]) { t = t.parent; i--; }
+				while (i > 0 && t.parent != null && t.parent.name == parts[i - 1])
+				{
+					t = t.parent;
+					i--;
+				}
 				if (i == 0) return go;
 			}
 			return null;
