@@ -16,9 +16,12 @@ public class Level11To21Tests : LevelKit
 		arrow.winningPoint.position = new Vector3(50f, 0f, 0f);
 		Host.Frame();
 		Assert.Equal(0f, arrow.transform.eulerAngles.y, 2);
-		Scenes.Add<BoxCollider>("PickTrigger");
+		var zone = Scenes.Add<BoxCollider>("PickTrigger");
 		Scenes.Touch("PickTrigger");
 		Assert.True(Active("PickBtn"));
+		Host.TriggerExit(Find<BoxCollider>("myplayer/MainBody"), zone);
+		Assert.False(Active("PickBtn"));
+		Scenes.Touch("PickTrigger");
 		level.PickBoy();
 		Host.Frames(2);
 		Assert.False(Active("PickBtn") || Active("Destroy1") || Active("Destroy4"));
