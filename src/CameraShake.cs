@@ -25,6 +25,10 @@ public class CameraShake : MonoBehaviour {
 		{
 			camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
 			shake -= Time.deltaTime * decreaseFactor;
+			if (shake <= 0)
+			{
+				camTransform.localPosition = originalPos;
+			}
 		}
 		else
 		{

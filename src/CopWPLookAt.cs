@@ -36,14 +36,14 @@ public class CopWPLookAt : MonoBehaviour {
 				}
 				Destroy(transform.root.gameObject);
 			}
-			// Yaw between 45 and 180 is held at 45, and between 181 and 315 at 315 (that is -45).
+			// Yaw between 45 and 180 is held at 45, and above 180 up to 315 at 315 (that is -45).
 			if(transform.localEulerAngles.y>=45 && transform.localEulerAngles.y<=180)
 			{
 				Vector3 tempVector45 = transform.localEulerAngles;
 				tempVector45.y = 45;
 				transform.localEulerAngles = tempVector45;
 			}
-			if(transform.localEulerAngles.y>=181 && transform.localEulerAngles.y<=315)
+			if(transform.localEulerAngles.y>180 && transform.localEulerAngles.y<=315)
 			{
 				Vector3 tempVector315 = transform.localEulerAngles;
 				tempVector315.y = 315;

@@ -61,13 +61,16 @@ public class HitAndRun12 : MonoBehaviour {
 
 	void OnTriggerExit(Collider other) {
 
-		// Leaving "PickTrigger (1)" does not hide the button here. Only the zone named exactly
-		// "PickTrigger" does.
+		// Each pick-up zone hides its own button on leaving it.
 		if (other.gameObject.name == "PickTrigger") {
 				
 			
 			mainScript.PickBtn.SetActive(false);
 
+		}
+
+		if (other.gameObject.name == "PickTrigger (1)") {
+			mainScript.PickBtn2.SetActive(false);
 		}
 
 		// The drop button is shown on entering this zone and hidden again on leaving it.

@@ -227,6 +227,13 @@ public class Level1 : MonoBehaviour
 
 		fuelDamageObject.SetActive (true);
 		CarControl.SetActive (false);
+		// As in Won, the slow motion is undone.
+		if (playerCar.GetComponent<HitAndRun>().slowMotionON == true)
+		{
+			Time.timeScale = 1.0f;
+			Time.fixedDeltaTime *= slowFactor;
+			Time.maximumDeltaTime *= slowFactor;
+		}
 		Destroy (GameObject.Find ("copCar"));
 		Destroy (GameObject.Find ("Cop_1"));
 		Destroy (GameObject.Find ("Cop_2"));

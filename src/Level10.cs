@@ -252,6 +252,7 @@ public class Level10 : MonoBehaviour
 			return;
 		}
 		wonlose = true;
+		CancelInvoke ("StartTimer");
 
 		CarControl.SetActive (false);
 		fuelDamageObject.SetActive (true);

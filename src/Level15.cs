@@ -208,6 +208,7 @@ public class Level15 : MonoBehaviour {
 		if (wonlose)
 			return;
 		wonlose = true;
+		CancelInvoke ("StartTimer");
 		CarControl.SetActive (false);
 		fuelDamageObject.SetActive (true);
 		Destroy (GameObject.Find("myplayer"));

@@ -245,6 +245,7 @@ public class Level20 : MonoBehaviour {
 			return;
 
 		wonlose = true;
+		CancelInvoke ("StartTimer");
 
 		CarControl.SetActive (false);
 		fuelDamageObject.SetActive (true);

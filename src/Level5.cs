@@ -224,6 +224,7 @@ public class Level5 : MonoBehaviour
 		if (wonlose == true)
 			return;
 		wonlose = true;
+		CancelInvoke ("StartTimer");
 
 	
 		CarControl.SetActive (false);

@@ -23,7 +23,7 @@ public class VehicleWPLookAt : MonoBehaviour {
 			transform.LookAt (wPTrigger) ;
 
 			// Local yaw reads back as 0–360, so aim is kept within 35° either side. Values from 35
-			// to 180 clamp to 35, and 181 to 325 clamp to 325.
+			// to 180 clamp to 35, and above 180 to 325 clamp to 325.
 			if (transform.localEulerAngles.y >= 35) {
 				if (transform.localEulerAngles.y <= 180) {
 					Vector3 rot = transform.localEulerAngles ;
@@ -32,7 +32,7 @@ public class VehicleWPLookAt : MonoBehaviour {
 				}
 			}
 
-			if (transform.localEulerAngles.y >= 181) {
+			if (transform.localEulerAngles.y > 180) {
 				if (transform.localEulerAngles.y <= 325) {
 					Vector3 rot = transform.localEulerAngles ;
 					rot.y = 325 ;

@@ -272,9 +272,7 @@ public class DriversAndSceneryTests : LevelKit
 		Assert.InRange(cam.localPosition.magnitude, 0.0001f, 0.7f);
 		Host.Run(1.05f);
 		Assert.Equal(0f, Find<CameraShake>("Cam").shake);
-		var rest = cam.localPosition;
-		Host.Frame();
-		Assert.Equal(rest, cam.localPosition);
+		Assert.Equal(Vector3.zero, cam.localPosition);
 		Assert.Equal("myplayer", Object.FindObjectsOfType<SparkSelfDestory>().Single().transform.root.name);
 
 		var wall = Find<AudioSource>("Wall");

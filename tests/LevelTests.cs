@@ -224,7 +224,11 @@ public class LevelPartsTests : LevelKit
 	{
 		PlayerPrefs.SetFloat("FuelPP0", 0.002f);
 		StartLevel(1);
+		GameObject.Find("myplayer").GetComponent<HitAndRun>().slowMotionON = true;
+		Time.timeScale = 1f / 30f;
+		Time.fixedDeltaTime /= 30f;
 		Drive(1f);
+		Assert.Equal((1f, 0.02f), (Time.timeScale, Time.fixedDeltaTime));
 		Assert.Equal(0, PlayerPrefs.GetInt("OutOfFuel"));
 		Assert.Equal(("Out of Fuel", "Please Refill from Garage"), AndroidMessage.shown.Single());
 		Assert.Equal("\"Out of Fuel. Please Refill from Garage\"", Shown("LostTxt"));

@@ -150,6 +150,8 @@ namespace UnityEngine
 	{
 		public void Invoke(string method, float delay) => Host.invokes.Add(new Host.Pending { target = this, method = method, due = Time.time + delay });
 
+		public void CancelInvoke(string method) => Host.invokes.RemoveAll(p => p.target == this && p.method == method);
+
 		public void StartCoroutine(string method)
 		{
 			var p = new Host.Pending { target = this, routine = (IEnumerator)Host.Call(this, method) };
