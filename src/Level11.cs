@@ -74,14 +74,14 @@ public class Level11 : MonoBehaviour {
 		// throw.
 		if (PlayerPrefs.GetInt ("Level11Pos") == 0) {
 			time = 180;
-			playerCar = Instantiate (carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation) as GameObject;
+			playerCar = Instantiate (carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
 		} else if (PlayerPrefs.GetInt ("Level11Pos") == 1) {
 			
 			time = 120;
-			playerCar = Instantiate (carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation) as GameObject;
+			playerCar = Instantiate (carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
 		} else if (PlayerPrefs.GetInt ("Level11Pos") == 2) {
 			time = 60;
-			playerCar = Instantiate (carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation) as GameObject;
+			playerCar = Instantiate (carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
 		}
 
 

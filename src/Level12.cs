@@ -68,10 +68,10 @@ public class Level12 : MonoBehaviour {
 		// The first checkpoint keeps the inspector value of time; checkpoint 1 forces 90. Any
 		// other stored value leaves playerCar null.
 		if (PlayerPrefs.GetInt ("Level12Pos") == 0) {			
-			playerCar = Instantiate (carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation) as GameObject;
+			playerCar = Instantiate (carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
 		} else if (PlayerPrefs.GetInt ("Level12Pos") == 1) {
 			time = 90;
-			playerCar = Instantiate (carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation) as GameObject;
+			playerCar = Instantiate (carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
 		}
 			
 		

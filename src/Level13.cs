@@ -55,7 +55,7 @@ public class Level13 : MonoBehaviour {
       }
          // If no car name matches "carChoice", carInUse keeps its Inspector value, and Instantiate
          // fails if that value is null.
-         playerCar = (GameObject)(Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation));
+         playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation);
          carInUse = playerCar;
          // The clone is renamed so that the "myplayer/..." lookups below and the Destroy calls in
          // Won and Loss can find it by path.

@@ -62,11 +62,11 @@ public class Level14 : MonoBehaviour {
       }
       // A saved value outside 0 to 2 leaves playerCar null, and the lines below then throw.
       if(PlayerPrefs.GetInt("Level14Pos") == 0){
-      playerCar = (GameObject)(Instantiate(carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation));
+      playerCar = Instantiate(carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
       }else if(PlayerPrefs.GetInt("Level14Pos") == 1){
-      playerCar = (GameObject)(Instantiate(carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation));
+      playerCar = Instantiate(carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
       }else if(PlayerPrefs.GetInt("Level14Pos") == 2){
-      playerCar = (GameObject)(Instantiate(carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation));
+      playerCar = Instantiate(carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
       }
          carInUse = playerCar;
          carInUse.name = "myplayer";

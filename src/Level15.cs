@@ -47,7 +47,7 @@ public class Level15 : MonoBehaviour {
 			}
 			i++;
 		}
-		playerCarA = (GameObject)Instantiate(carInUse,spawnPointA.transform.position,spawnPointA.transform.rotation);
+		playerCarA = Instantiate(carInUse,spawnPointA.transform.position,spawnPointA.transform.rotation);
 		carInUse = playerCarA;
 		carInUse.name = "myplayer";
 		playerCarA.AddComponent<HitAndRun15> ();
@@ -55,7 +55,7 @@ public class Level15 : MonoBehaviour {
 
 		// This clones the spawned player car, not the prefab, so the copy also carries HitAndRun15
 		// and the disabled Customizations.
-		playerCarB = (GameObject)Instantiate(carInUse,spawnPointB.transform.position,spawnPointB.transform.rotation);
+		playerCarB = Instantiate(carInUse,spawnPointB.transform.position,spawnPointB.transform.rotation);
 		carInUse = playerCarB;
 		carInUse.name = "aiplayer";
 		playerCarB.GetComponent<EVP.VehicleStandardInput>().enabled = false;

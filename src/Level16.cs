@@ -46,7 +46,7 @@ public class Level16 : MonoBehaviour {
 			}
 			i++;
 		}
-		playerCar = (GameObject)Instantiate(carInUse,spawnPoint.transform.position,spawnPoint.transform.rotation);
+		playerCar = Instantiate(carInUse,spawnPoint.transform.position,spawnPoint.transform.rotation);
 		carInUse = playerCar;
 		carInUse.name = "myplayer";
 		playerCar.AddComponent<HitAndRun16> ().enabled = true;

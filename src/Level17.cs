@@ -38,7 +38,7 @@ public class Level17 : MonoBehaviour
 	void Awake(){
 	
 		// Reset so Won reads only the stars hit during this run.
-		PlayerPrefs.SetInt ("starHit", (int)0);
+		PlayerPrefs.SetInt ("starHit", 0);
 		int i = 0;
 
 		// i is the car's index in _cars, and it names that car's fuel and damage prefs keys. If no
@@ -52,7 +52,7 @@ public class Level17 : MonoBehaviour
 			i++;
 		}
 
-			playerCar = (GameObject)Instantiate (carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation);
+			playerCar = Instantiate (carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation);
 
 
 		carInUse = playerCar;
@@ -167,23 +167,23 @@ public class Level17 : MonoBehaviour
 		ColecVDTxt.text =PlayerPrefs.GetInt("CollVD").ToString();
 		// Stars map to XP as 3→10, 2→6, 1→3 and 0→1. Any other value gives no XP and no stars.
 		// Invoke calls by method name, so renaming star1..star3 silently stops the reveals.
-		if (star == (int)3) {
+		if (star == 3) {
 			xpGainTxt.text = "10";
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+10);
 			Invoke ("star1", 1f);
 			Invoke ("star2", 1.5f);
 			Invoke ("star3", 2f);
-		} else if (star == (int)2) {
+		} else if (star == 2) {
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+6);
 			xpGainTxt.text = "6";
 			Invoke ("star1", 1f);
 			Invoke ("star2", 1.5f);
 
-		} else if (star == (int)1) {
+		} else if (star == 1) {
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+3);
 			xpGainTxt.text = "3";
 			Invoke ("star1", 1f);
-		} else if (star == (int)0) {
+		} else if (star == 0) {
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+1);
 			xpGainTxt.text = "1";
 		}

@@ -45,7 +45,7 @@ public class Level18 : MonoBehaviour
 		if (PlayerPrefs.GetInt ("Level18Pos") == 1 || PlayerPrefs.GetInt ("Level18Pos") == 2) {
 			resetBtn.SetActive(true);
 		}
-		PlayerPrefs.SetInt ("starHit", (int)0);
+		PlayerPrefs.SetInt ("starHit", 0);
 		int i = 0;
 
 		foreach (GameObject temp in _cars) {
@@ -59,12 +59,12 @@ public class Level18 : MonoBehaviour
 		// Only 0, 1 and 2 instantiate a car. Any other value leaves playerCar unassigned for the
 		// lines below.
 		if (PlayerPrefs.GetInt ("Level18Pos") == 0) {
-			playerCar = (GameObject)Instantiate (carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
+			playerCar = Instantiate (carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
 		} else if (PlayerPrefs.GetInt ("Level18Pos") == 1) 
 		{
-			playerCar = (GameObject)Instantiate (carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
+			playerCar = Instantiate (carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
 			}else if (PlayerPrefs.GetInt ("Level18Pos") == 2) {
-			playerCar = (GameObject)Instantiate (carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
+			playerCar = Instantiate (carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
 			}
 
 		carInUse = playerCar;
@@ -167,23 +167,23 @@ public class Level18 : MonoBehaviour
 		ColecVDTxt.text =PlayerPrefs.GetInt("CollVD").ToString();
 		// XP follows 3→10, 2→6, 1→3 and 0→1. Each star index needs a matching starparticle entry,
 		// shown 1, 1.5 and 2 seconds after the win.
-		if (star == (int)3) {
+		if (star == 3) {
 			xpGainTxt.text = "10";
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+10);
 			Invoke ("star1", 1f);
 			Invoke ("star2", 1.5f);
 			Invoke ("star3", 2f);
-		} else if (star == (int)2) {
+		} else if (star == 2) {
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+6);
 			xpGainTxt.text = "6";
 			Invoke ("star1", 1f);
 			Invoke ("star2", 1.5f);
 
-		} else if (star == (int)1) {
+		} else if (star == 1) {
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+3);
 			xpGainTxt.text = "3";
 			Invoke ("star1", 1f);
-		} else if (star == (int)0) {
+		} else if (star == 0) {
 			PlayerPrefs.SetInt("xP",PlayerPrefs.GetInt("xP")+1);
 			xpGainTxt.text = "1";
 		}

@@ -61,14 +61,14 @@ public class Level19 : MonoBehaviour
             if (_car.name == PlayerPrefs.GetString("carChoice"))
             {
                 carInUse = _car;
-                PlayerPrefs.SetString("FuelPP", "FuelPP" + carnum.ToString() + "");
-                PlayerPrefs.SetString("DamagePP", "DamagePP" + carnum.ToString() + "");
+                PlayerPrefs.SetString("FuelPP", "FuelPP" + carnum.ToString());
+                PlayerPrefs.SetString("DamagePP", "DamagePP" + carnum.ToString());
             }
 
             carnum++;
         }
 
-        playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation) as GameObject;
+        playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation);
         carInUse = playerCar;
         // The clone must be named "myplayer" before the lookups below and before Won and Loss
         // destroy it by that name.

@@ -61,7 +61,7 @@ public class Level20 : MonoBehaviour {
 			i++;
 		}
 
-		playerCarA = Instantiate(carInUse, spawnPointA.transform.position,spawnPointA.transform.rotation)as GameObject;
+		playerCarA = Instantiate(carInUse, spawnPointA.transform.position,spawnPointA.transform.rotation);
 		carInUse = playerCarA;
 		carInUse.name = "myplayer";
 		playerCarA.AddComponent<HitAndRun20>();
@@ -69,7 +69,7 @@ public class Level20 : MonoBehaviour {
 
 		// Cloned from the spawned player instance, not the prefab, then renamed so lookups by
 		// "aiplayer" find it.
-		playerCarB = Instantiate(carInUse, spawnPointB.transform.position,spawnPointB.transform.rotation)as GameObject;
+		playerCarB = Instantiate(carInUse, spawnPointB.transform.position,spawnPointB.transform.rotation);
 		carInUse = playerCarB;
 		carInUse.name = "aiplayer";
 		playerCarB.GetComponent<EVP.VehicleStandardInput>().enabled = false;

@@ -56,7 +56,7 @@ public class Level21 : MonoBehaviour {
 		}
 
 
-		playerCar = Instantiate(carInUse, spawnPoint.transform.position,spawnPoint.transform.rotation)as GameObject;
+		playerCar = Instantiate(carInUse, spawnPoint.transform.position,spawnPoint.transform.rotation);
 		carInUse = playerCar;
 		carInUse.name = "myplayer";
 		playerCar.AddComponent<HitAndRun21>().enabled = true;

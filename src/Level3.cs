@@ -55,7 +55,7 @@ using UnityEngine.Advertisements;
 			}	
 			// If no car name matches "carChoice", carInUse keeps its inspector value, and if that
 			// is empty the instantiate fails.
-			playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation) as GameObject;
+			playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation);
 			carInUse = playerCar;
 			// Other lookups find the spawned car by this name, so it must be set before the Find
 			// calls below.

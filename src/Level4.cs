@@ -53,7 +53,7 @@ using UnityEngine.Advertisements;
 				carNumberPP++;
 			}	
 			// If no name matches "carChoice", the inspector value of carInUse is instantiated.
-			playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation) as GameObject;
+			playerCar = Instantiate(carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation);
 			carInUse = playerCar;
 			// Find calls below rely on this name and must run after it.
 			carInUse.name = "myplayer";

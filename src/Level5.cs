@@ -53,7 +53,7 @@ public class Level5 : MonoBehaviour
 			_count++;
 		}
 	
-		playerCarA = (GameObject)Instantiate (carInUse, spawnPointA.transform.position, spawnPointA.transform.rotation); 
+		playerCarA = Instantiate (carInUse, spawnPointA.transform.position, spawnPointA.transform.rotation); 
 		carInUse = playerCarA;
 		carInUse.name = "myplayer";
         playerCarA.AddComponent<HitAndRun5>();
@@ -61,7 +61,7 @@ public class Level5 : MonoBehaviour
 		
 		// This clones the player instance, not the prefab, so the AI car also carries the added
 		// HitAndRun5 and the disabled Customizations.
-		playerCarB = (GameObject)Instantiate (carInUse, spawnPointB.transform.position, spawnPointB.transform.rotation); 
+		playerCarB = Instantiate (carInUse, spawnPointB.transform.position, spawnPointB.transform.rotation); 
 		carInUse = playerCarB;
 		// The rename is required because the trigger, the Find calls and Won/Loss all look the
 		// cars up by "myplayer" and "aiplayer".

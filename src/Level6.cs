@@ -51,7 +51,7 @@ public class Level6 : MonoBehaviour
 			}
 			_count++;
 		}
-		playerCar = (GameObject)Instantiate (carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation); 
+		playerCar = Instantiate (carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation); 
 		carInUse = playerCar;
 		// The rename is required because the glow path, the controller lookup and Won/Loss find
 		// the car as "myplayer".

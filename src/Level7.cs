@@ -84,15 +84,15 @@ public class Level7 : MonoBehaviour
         // then fail.
         if (PlayerPrefs.GetInt("Level7Pos") == 0)
         {
-            playerCar = Instantiate(carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation) as GameObject;
+            playerCar = Instantiate(carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
         }
         else if (PlayerPrefs.GetInt("Level7Pos") == 1)
         {
-            playerCar = Instantiate(carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation) as GameObject;
+            playerCar = Instantiate(carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
         }
         else if (PlayerPrefs.GetInt("Level7Pos") == 2)
         {
-            playerCar = Instantiate(carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation) as GameObject;
+            playerCar = Instantiate(carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
         }
         carInUse = playerCar;
         // Other lookups, the glow child and the vehicle controller below among them, find the

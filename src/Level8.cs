@@ -85,15 +85,15 @@ public class Level8 : MonoBehaviour
         // A checkpoint outside 0 to 2 leaves playerCar null.
         if (PlayerPrefs.GetInt("Level8Pos") == 0)
         {
-            playerCar = Instantiate(carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation) as GameObject;
+            playerCar = Instantiate(carInUse, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
         }
         else if (PlayerPrefs.GetInt("Level8Pos") == 1)
         {
-            playerCar = Instantiate(carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation) as GameObject;
+            playerCar = Instantiate(carInUse, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
         }
         else if (PlayerPrefs.GetInt("Level8Pos") == 2)
         {
-            playerCar = Instantiate(carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation) as GameObject;
+            playerCar = Instantiate(carInUse, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
         }
         carInUse = playerCar;
         // The player is found by this name afterwards, so set it before the lookups below.

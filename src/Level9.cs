@@ -86,13 +86,13 @@ public class Level9 : MonoBehaviour {
 		}
 		
 		if(PlayerPrefs.GetInt("Level9Pos") == 0){
-			playerCar = (GameObject)Instantiate(carInUse,spawnPoint1.transform.position,spawnPoint1.transform.rotation);
+			playerCar = Instantiate(carInUse,spawnPoint1.transform.position,spawnPoint1.transform.rotation);
 		}
 		else if(PlayerPrefs.GetInt("Level9Pos") == 1){
-			playerCar = (GameObject)Instantiate(carInUse,spawnPoint2.transform.position,spawnPoint2.transform.rotation);
+			playerCar = Instantiate(carInUse,spawnPoint2.transform.position,spawnPoint2.transform.rotation);
 		}
 		else if(PlayerPrefs.GetInt("Level9Pos") == 2){
-			playerCar = (GameObject)Instantiate(carInUse,spawnPoint3.transform.position,spawnPoint3.transform.rotation);
+			playerCar = Instantiate(carInUse,spawnPoint3.transform.position,spawnPoint3.transform.rotation);
 		}
 		
 		// From here carInUse is the spawned copy, not the prefab.

@@ -25,24 +25,24 @@ public class TrafficManager : MonoBehaviour
 
 		// Each prefab field is replaced by its spawned instance, so this object holds the live
 		// cars named "trafficCar1" to "trafficCar5".
-		trafficCar = (GameObject)Instantiate(carInUse1, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
+		trafficCar = Instantiate(carInUse1, spawnPoint1.transform.position, spawnPoint1.transform.rotation);
 		carInUse1 = trafficCar;
 		carInUse1.name = "trafficCar1";
 
-		trafficCar = (GameObject)Instantiate(carInUse2, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
+		trafficCar = Instantiate(carInUse2, spawnPoint2.transform.position, spawnPoint2.transform.rotation);
 		carInUse2 = trafficCar;
 		carInUse2.name = "trafficCar2";
 
-		trafficCar = (GameObject)Instantiate(carInUse3, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
+		trafficCar = Instantiate(carInUse3, spawnPoint3.transform.position, spawnPoint3.transform.rotation);
 		carInUse3 = trafficCar;
 		carInUse3.name = "trafficCar3";
 
-		trafficCar = (GameObject)Instantiate(carInUse4, spawnPoint4.transform.position, spawnPoint4.transform.rotation);
+		trafficCar = Instantiate(carInUse4, spawnPoint4.transform.position, spawnPoint4.transform.rotation);
 		carInUse4 = trafficCar;
 		carInUse4.name = "trafficCar4";
 
 		// Five cars are spawned once in Start, one at each of spawn points 1 to 5.
-		trafficCar = (GameObject)Instantiate(carInUse5, spawnPoint5.transform.position, spawnPoint5.transform.rotation);
+		trafficCar = Instantiate(carInUse5, spawnPoint5.transform.position, spawnPoint5.transform.rotation);
 		carInUse5 = trafficCar;
 		carInUse5.name = "trafficCar5";
 	}

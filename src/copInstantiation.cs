@@ -17,7 +17,7 @@ public class copInstantiation : MonoBehaviour {
 
 	public void spawnCop () {
 
-		copCar = (GameObject)Instantiate (carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation) ;
+		copCar = Instantiate (carInUse, spawnPoint.transform.position, spawnPoint.transform.rotation) ;
 
 		// The clone replaces carInUse, so each later spawn copies the last cop car rather than the
 		// original.
