@@ -55,10 +55,10 @@ public class Level1 : MonoBehaviour
 		// Index i counts every car, so the saved fuel and damage keys track the car's position in
 		// _cars, e.g. the third entry gives "FuelPP2". If no name matches carChoice, carInUse
 		// keeps its inspector value.
-		foreach (GameObject x in _cars) 
+		foreach (GameObject car in _cars) 
 		{
-			if (x.name == PlayerPrefs.GetString("carChoice")) {
-				carInUse = x;
+			if (car.name == PlayerPrefs.GetString("carChoice")) {
+				carInUse = car;
 
 				PlayerPrefs.SetString("FuelPP", "FuelPP"+i.ToString());
 				PlayerPrefs.SetString("DamagePP", "DamagePP"+i.ToString());

@@ -55,10 +55,10 @@ public class Level10 : MonoBehaviour
 		int i = 0;
         PlayerPrefs.SetInt("starHit", 0);
 
-		foreach (GameObject x in _cars) 
+		foreach (GameObject car in _cars) 
 		{
-			if (x.name == PlayerPrefs.GetString("carChoice")) {
-				carInUse = x;
+			if (car.name == PlayerPrefs.GetString("carChoice")) {
+				carInUse = car;
 
 				PlayerPrefs.SetString("FuelPP", "FuelPP"+i.ToString());
 				PlayerPrefs.SetString("DamagePP", "DamagePP"+i.ToString());

@@ -58,9 +58,9 @@ public class Level11 : MonoBehaviour {
 		PlayerPrefs.SetInt("starHit",0);
 		// If no car's name matches "carChoice", carInUse keeps its inspector value, and carnum
 		// still counts every entry so the fuel and damage keys follow the array index.
-		foreach (GameObject carss in _cars) {
-			if (carss.name == PlayerPrefs.GetString ("carChoice")) {
-				carInUse = carss;
+		foreach (GameObject car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) {
+				carInUse = car;
 				PlayerPrefs.SetString ("FuelPP","FuelPP"+carnum);
 				PlayerPrefs.SetString ("DamagePP","DamagePP"+carnum);
 			}

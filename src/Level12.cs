@@ -54,9 +54,9 @@ public class Level12 : MonoBehaviour {
 		int carnum = 0;
 		PlayerPrefs.SetInt("starHit",0);
 		// On a name match, the fuel and damage keys take that car's index in the array.
-		foreach (GameObject carss in _cars) {
-			if (carss.name == PlayerPrefs.GetString ("carChoice")) {
-				carInUse = carss;
+		foreach (GameObject car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) {
+				carInUse = car;
 				PlayerPrefs.SetString ("FuelPP","FuelPP"+carnum);
 				PlayerPrefs.SetString ("DamagePP","DamagePP"+carnum);
 			}

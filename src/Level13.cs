@@ -39,14 +39,14 @@ public class Level13 : MonoBehaviour {
    // The star count starts at zero here because Won reads it back from "starHit" as the rating;
    // anything that raises "starHit" during the run sets how many stars are paid.
    PlayerPrefs.SetInt("starHit", 0);
-    foreach(GameObject Car in _cars){
+    foreach(GameObject car in _cars){
                
                 // Index i counts every car in _cars, matched or not, so the FuelPP/DamagePP keys
                 // follow the car's slot in this array. Reordering _cars moves which saved fuel and
                 // damage a car uses.
-                if(Car.name == PlayerPrefs.GetString("carChoice")){
+                if(car.name == PlayerPrefs.GetString("carChoice")){
                
-                carInUse = Car;
+                carInUse = car;
                 PlayerPrefs.SetString("FuelPP", "FuelPP"+i.ToString());
                 PlayerPrefs.SetString("DamagePP", "DamagePP"+i.ToString());
                   

@@ -49,11 +49,11 @@ public class Level14 : MonoBehaviour {
 
    int i=0;
    PlayerPrefs.SetInt("starHit", 0);
-    foreach(GameObject Car in _cars){
+    foreach(GameObject car in _cars){
                
-                if(Car.name == PlayerPrefs.GetString("carChoice")){
+                if(car.name == PlayerPrefs.GetString("carChoice")){
                
-                carInUse = Car;
+                carInUse = car;
                 PlayerPrefs.SetString("FuelPP", "FuelPP"+i.ToString());
                 PlayerPrefs.SetString("DamagePP", "DamagePP"+i.ToString());
                   

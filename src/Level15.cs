@@ -39,9 +39,9 @@ public class Level15 : MonoBehaviour {
 		// The index of the matching car names its fuel and damage keys, so the third car gives
 		// "FuelPP2". If no name matches, the car assigned in the inspector is spawned and both
 		// keys keep their old values.
-		foreach (GameObject _carInArray in _cars) {
-			if (_carInArray.name == PlayerPrefs.GetString ("carChoice")) { 
-				carInUse = _carInArray;
+		foreach (GameObject car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) { 
+				carInUse = car;
 				PlayerPrefs.SetString ("FuelPP", "FuelPP"+i);
 				PlayerPrefs.SetString ("DamagePP", "DamagePP"+i);
 			}

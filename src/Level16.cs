@@ -38,9 +38,9 @@ public class Level16 : MonoBehaviour {
 
 		// The matching index names the fuel and damage keys, so the first car gives "FuelPP0".
 		// With no match, the inspector car is spawned and the keys keep their old values.
-		foreach (GameObject _carInArray in _cars) {
-			if (_carInArray.name == PlayerPrefs.GetString ("carChoice")) { 
-				carInUse = _carInArray;
+		foreach (GameObject car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) { 
+				carInUse = car;
 				PlayerPrefs.SetString ("FuelPP", "FuelPP"+i);
 				PlayerPrefs.SetString ("DamagePP", "DamagePP"+i);
 			}

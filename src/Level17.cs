@@ -43,9 +43,9 @@ public class Level17 : MonoBehaviour
 
 		// i is the car's index in _cars, and it names that car's fuel and damage prefs keys. If no
 		// name matches, carInUse keeps its Inspector value.
-		foreach (GameObject temp in _cars) {
-			if (temp.name == PlayerPrefs.GetString ("carChoice")) {
-				carInUse = temp;
+		foreach (GameObject car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) {
+				carInUse = car;
 				PlayerPrefs.SetString("FuelPP","FuelPP"+i.ToString());
 				PlayerPrefs.SetString("DamagePP","DamagePP"+i.ToString());
 			}

@@ -48,9 +48,9 @@ public class Level18 : MonoBehaviour
 		PlayerPrefs.SetInt ("starHit", 0);
 		int i = 0;
 
-		foreach (GameObject temp in _cars) {
-			if (temp.name == PlayerPrefs.GetString ("carChoice")) {
-				carInUse = temp;
+		foreach (GameObject car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) {
+				carInUse = car;
 				PlayerPrefs.SetString("FuelPP","FuelPP"+i.ToString());
 				PlayerPrefs.SetString("DamagePP","DamagePP"+i.ToString());
 			}

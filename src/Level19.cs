@@ -56,11 +56,11 @@ public class Level19 : MonoBehaviour
         int carnum = 0;
         PlayerPrefs.SetInt("starHit", 0);
 
-        foreach (GameObject _car in _cars)
+        foreach (GameObject car in _cars)
         {
-            if (_car.name == PlayerPrefs.GetString("carChoice"))
+            if (car.name == PlayerPrefs.GetString("carChoice"))
             {
-                carInUse = _car;
+                carInUse = car;
                 PlayerPrefs.SetString("FuelPP", "FuelPP" + carnum.ToString());
                 PlayerPrefs.SetString("DamagePP", "DamagePP" + carnum.ToString());
             }

@@ -49,9 +49,9 @@ public class Level20 : MonoBehaviour {
 
 		PlayerPrefs.SetInt("starHit", 0);
 		
-		foreach(GameObject cars in _cars){
-			if(cars.name == PlayerPrefs.GetString("carChoice")){
-				carInUse = cars;
+		foreach(GameObject car in _cars){
+			if(car.name == PlayerPrefs.GetString("carChoice")){
+				carInUse = car;
 
 				PlayerPrefs.SetString("FuelPP", "FuelPP"+i.ToString());
 				PlayerPrefs.SetString("DamagePP", "DamagePP"+i.ToString());

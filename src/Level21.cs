@@ -44,9 +44,9 @@ public class Level21 : MonoBehaviour {
 		PlayerPrefs.SetString("carChoice", "Car_7");
 		PlayerPrefs.SetInt("starHit", 0);	
 		// i follows the position in _cars, so FuelPP and DamagePP point at Car_7's index.
-		foreach(GameObject cars in _cars){
-			if(cars.name == PlayerPrefs.GetString("carChoice")){
-				carInUse = cars;
+		foreach(GameObject car in _cars){
+			if(car.name == PlayerPrefs.GetString("carChoice")){
+				carInUse = car;
 
 				PlayerPrefs.SetString("FuelPP", "FuelPP"+i.ToString());
 				PlayerPrefs.SetString("DamagePP", "DamagePP"+i.ToString());

@@ -44,9 +44,9 @@ public class Level5 : MonoBehaviour
 		// _count is the index in _cars, so the third car gets the keys "FuelPP2" and "DamagePP2".
 		// If several names match, the last one wins; if none match, carInUse keeps its Inspector
 		// value.
-		foreach (var _car2 in _cars) {
-			if (_car2.name == PlayerPrefs.GetString ("carChoice")) {
-				carInUse = _car2;
+		foreach (var car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) {
+				carInUse = car;
 				PlayerPrefs.SetString ("FuelPP", "FuelPP" + _count.ToString ());
 				PlayerPrefs.SetString ("DamagePP", "DamagePP" + _count.ToString ());
 			}

@@ -43,9 +43,9 @@ public class Level6 : MonoBehaviour
 		int _count = 0;
 		PlayerPrefs.SetInt ("starHit", 0);
 		
-		foreach (var _car2 in _cars) {
-			if (_car2.name == PlayerPrefs.GetString ("carChoice")) {
-				carInUse = _car2;
+		foreach (var car in _cars) {
+			if (car.name == PlayerPrefs.GetString ("carChoice")) {
+				carInUse = car;
 				PlayerPrefs.SetString ("FuelPP", "FuelPP" + _count.ToString ());
 				PlayerPrefs.SetString ("DamagePP", "DamagePP" + _count.ToString ());
 			}

@@ -74,9 +74,9 @@ public class Level9 : MonoBehaviour {
 		
 		// i counts every car in _cars, so the key suffix is the car's index; the third car gives
 		// "FuelPP2" and "DamagePP2".
-		foreach(GameObject nn in _cars){
-			if(nn.name == PlayerPrefs.GetString("carChoice")){
-				carInUse = nn;
+		foreach(GameObject car in _cars){
+			if(car.name == PlayerPrefs.GetString("carChoice")){
+				carInUse = car;
 				
 				PlayerPrefs.SetString("FuelPP", "FuelPP"+i);
 				PlayerPrefs.SetString("DamagePP", "DamagePP"+i);
