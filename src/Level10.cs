@@ -78,9 +78,9 @@ public class Level10 : MonoBehaviour
 		// Player input is turned off on the rival; VehicleRandomInput drives it once the countdown
 		// reaches GO.
 		playerCarB.GetComponent<VehicleStandardInput> ().enabled = false;
-		MeshRenderer bluemesh = playerCarB.gameObject.transform.Find("CarBody").GetComponent<MeshRenderer> ();
+		MeshRenderer rivalBody = playerCarB.gameObject.transform.Find("CarBody").GetComponent<MeshRenderer> ();
 		// Random body color so the rival looks different from the player.
-		bluemesh.material.SetColor ("_Color", new Color (UnityEngine.Random.Range (0.0f, 1.0f), UnityEngine.Random.Range (0.0f, 1.0f), UnityEngine.Random.Range (0.0f, 1.0f), 1.0f));
+		rivalBody.material.SetColor ("_Color", new Color (UnityEngine.Random.Range (0.0f, 1.0f), UnityEngine.Random.Range (0.0f, 1.0f), UnityEngine.Random.Range (0.0f, 1.0f), 1.0f));
 		playerCarB.GetComponent<Customizations> ().enabled = false;
 
 

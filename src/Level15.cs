@@ -60,10 +60,9 @@ public class Level15 : MonoBehaviour {
 		carInUse.name = "aiplayer";
 		playerCarB.GetComponent<EVP.VehicleStandardInput>().enabled = false;
 
-		GameObject parentObj = playerCarB.gameObject.transform.Find ("CarBody").gameObject;
-		MeshRenderer mr = parentObj.GetComponent<MeshRenderer> ();
+		MeshRenderer rivalBody = playerCarB.gameObject.transform.Find ("CarBody").GetComponent<MeshRenderer> ();
 		// Reading material gives this renderer its own copy, so only the AI car is recoloured.
-		mr.material.SetColor ("_Color", new Color (Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), 1.0f));
+		rivalBody.material.SetColor ("_Color", new Color (Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), 1.0f));
 
 		playerCarB.GetComponent<Customizations>().enabled = false;
 

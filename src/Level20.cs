@@ -73,10 +73,10 @@ public class Level20 : MonoBehaviour {
 		carInUse = playerCarB;
 		carInUse.name = "aiplayer";
 		playerCarB.GetComponent<EVP.VehicleStandardInput>().enabled = false;
-		MeshRenderer CarColor = playerCarB.gameObject.transform.Find("CarBody").GetComponent<MeshRenderer>();
+		MeshRenderer rivalBody = playerCarB.gameObject.transform.Find("CarBody").GetComponent<MeshRenderer>();
 		// Random opaque colour. Reading .material gives this renderer its own material instance,
 		// so the player car keeps its colour.
-		CarColor.material.SetColor("_Color", new Color(Random.Range(0f, 1f),Random.Range(0f, 1f),Random.Range(0f, 1f),1.0f)); 
+		rivalBody.material.SetColor("_Color", new Color(Random.Range(0f, 1f),Random.Range(0f, 1f),Random.Range(0f, 1f),1.0f)); 
 		playerCarB.GetComponent<Customizations>().enabled = false;
 		// These path lookups depend on the names set above, so they must come after the renaming.
 		lightGLow=GameObject.Find("myplayer/White_glow");

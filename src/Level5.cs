@@ -67,10 +67,10 @@ public class Level5 : MonoBehaviour
 		// cars up by "myplayer" and "aiplayer".
 		carInUse.name = "aiplayer";
 		playerCarB.GetComponent<EVP.VehicleStandardInput> ().enabled = false;
-		MeshRenderer _myCarColor = playerCarB.gameObject.transform.Find ("CarBody").GetComponent <MeshRenderer> ();
+		MeshRenderer rivalBody = playerCarB.gameObject.transform.Find ("CarBody").GetComponent <MeshRenderer> ();
 		// Reading material gives this renderer its own copy, so only the AI car is tinted. Each
 		// channel is random in 0..1 and alpha is 1.
-		_myCarColor.material.SetColor ("_Color", new Color (Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), 1.0f));
+		rivalBody.material.SetColor ("_Color", new Color (Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), Random.Range (0.0f, 1.0f), 1.0f));
         // This path only resolves because the player clone was renamed above.
         lightGLow = GameObject.Find("myplayer/White_glow");
         lightGLow.SetActive(false);
