@@ -32,9 +32,9 @@ public class Ambulance : MonoBehaviour
 	void Update()
 	{
 		// The car moves 0.2 units per frame, so its speed follows the frame rate.
-		Vector3 carVelocity = target - transform.position;
+		Vector3 dir = target - transform.position;
 
-		rot = Quaternion.LookRotation(carVelocity);
+		rot = Quaternion.LookRotation(dir);
 		transform.Translate(Vector3.forward * 0.2f);
 		transform.rotation = Quaternion.Slerp(transform.rotation, rot, turnSpeed * Time.deltaTime);
 

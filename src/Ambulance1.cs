@@ -26,9 +26,9 @@ public class Ambulance1 : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		Vector3 carVelocity = target - transform.position;
+		Vector3 dir = target - transform.position;
 
-		rot = Quaternion.LookRotation(carVelocity);
+		rot = Quaternion.LookRotation(dir);
 		// The car moves 0.2 units per frame, so its speed follows the frame rate.
 		transform.Translate(Vector3.forward * 0.2f);
 		transform.rotation = Quaternion.Slerp(transform.rotation, rot, turnSpeed * Time.deltaTime);

@@ -56,7 +56,7 @@ public class StarLevelManager : MonoBehaviour
 		levelStar = PlayerPrefs.GetString("StarLevel");
 
 		int counter = 0;
-		foreach (Text soundOption in starLevel)
+		foreach (Text starText in starLevel)
 		{
 			// A locked level shows its lock, hides its number and clears its stars. '9' matches no
 			// branch below, so it adds nothing to countStar.
@@ -64,7 +64,7 @@ public class StarLevelManager : MonoBehaviour
 			{
 				Lock[counter].SetActive(true);
 				LevelNo[counter].SetActive(false);
-				soundOption.text = "";
+				starText.text = "";
 			}
 
 
@@ -72,23 +72,23 @@ public class StarLevelManager : MonoBehaviour
 			if (levelStar[counter] == '0')
 			{
 				countStar = countStar + 0;
-				soundOption.text = "☆  ☆  ☆";
+				starText.text = "☆  ☆  ☆";
 			}
 
 			else if (levelStar[counter] == '1')
 			{
 				countStar = countStar + 1;
-				soundOption.text = "★  ☆  ☆";
+				starText.text = "★  ☆  ☆";
 			}
 			else if (levelStar[counter] == '2')
 			{
 				countStar = countStar + 2;
-				soundOption.text = "★  ★  ☆";
+				starText.text = "★  ★  ☆";
 			}
 			else if (levelStar[counter] == '3')
 			{
 				countStar = countStar + 3;
-				soundOption.text = "★  ★  ★";
+				starText.text = "★  ★  ★";
 			}
 			counter++;
 
