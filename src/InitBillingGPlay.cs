@@ -15,7 +15,7 @@ public class InitBillingGPlay : MonoBehaviour {
 		AndroidInAppPurchaseManager.ActionBillingSetupFinished += ActionBillingSetupFinished;
 		
 		AndroidInAppPurchaseManager.instance.loadStore ();
-		Invoke ("strtaFadeOut", 3f);
+		Invoke ("startFadeOut", 3f);
 		
 	}
 	
@@ -23,7 +23,7 @@ public class InitBillingGPlay : MonoBehaviour {
 	void ActionConnectionResultReceived (GooglePlayConnectionResult result) {
 	}
 
-	void strtaFadeOut(){
+	void startFadeOut(){
 		fadeOut.fadeOutMethod ();
 	}
 

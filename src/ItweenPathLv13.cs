@@ -12,13 +12,13 @@ public class ItweenPathLv13 : MonoBehaviour {
     void Start()
     {
  
-        // Renaming Stattrain breaks this string-based Invoke.
-        Invoke("Stattrain", trainStartTime);
+        // Renaming StartTrain breaks this string-based Invoke.
+        Invoke("StartTrain", trainStartTime);
  
     }
  
  
-    void Stattrain()
+    void StartTrain()
     {
         // Linear easing gives constant speed, and the whole path takes 30 s.
         iTween.MoveTo(gameObject, iTween.Hash("path", iTweenPath.GetPath(TrainPath), "time", 30, "orientToPath", true,"easetype", iTween.EaseType.linear));
