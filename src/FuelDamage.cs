@@ -31,13 +31,9 @@ public class FuelDamage : MonoBehaviour {
 
 	public void RefillUI()
 	{
-		float a;
-		a = fuelBar.fillAmount;
-		a = 1-a;
 		// Price scales with missing fuel at 250 V$ for a full tank, e.g. fill 0.3 costs 175.
-		amount = a * 250;
-		int amount1 = (int) amount;
-		FuelAmount.text = amount1.ToString()+" V$:";
+		amount = (1-fuelBar.fillAmount) * 250;
+		FuelAmount.text = ((int) amount).ToString()+" V$:";
 		RefillPopUp.SetActive(true);
 	}
 

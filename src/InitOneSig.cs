@@ -57,8 +57,7 @@ public class InitOneSig : MonoBehaviour {
 			PlayerPrefs.SetInt("OppoMsg",1);
 			dailyBonus.SetActive(true);
 			dailyReward=(int)Random.Range(500f,1500f);
-			int temp=dailyReward%100;
-			dailyReward-=temp;
+			dailyReward-=dailyReward%100;
 			PlayerPrefs.SetInt("EarnedVDollar",PlayerPrefs.GetInt("EarnedVDollar")+dailyReward);
 			DailyBonusAmount.text=dailyReward.ToString();
 			cashManager.VDUpdate();

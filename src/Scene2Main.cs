@@ -19,16 +19,11 @@ public class Scene2Main : MonoBehaviour {
 		PromoCode.text = PlayerPrefs.GetString ("PromoCode");
 
 		//Analytics Start		
-		int a = 5;
-		int b = 100;
-		string c = "Weapon_102";
-		
-
 		Analytics.CustomEvent("gameOver", new Dictionary<string, object>
 		                      {
-			{ "potions", a },
-			{ "coins", b },
-			{ "activeWeapon", c }
+			{ "potions", 5 },
+			{ "coins", 100 },
+			{ "activeWeapon", "Weapon_102" }
 		});
 		
 		//Analytics End

@@ -238,13 +238,10 @@ public class Scene4LevelManager : MonoBehaviour {
 	
 	public void RefillUI(){
 		GetComponent<AudioSource>().PlayOneShot(sound);
-		float amount3 = fuelBar.fillAmount;
-		amount3 = 1f - amount3;
 		// A full tank costs 250 V$, scaled by the empty part: a bar at 0.6 costs 0.4 × 250 = 100,
 		// shown truncated.
-		amount = amount3*250;
-		int a = (int)amount;
-		FuelAmount.text = a.ToString() + " V$:";		
+		amount = (1f - fuelBar.fillAmount)*250;
+		FuelAmount.text = ((int)amount).ToString() + " V$:";		
 		RefillPopUp.SetActive(true);
 	}
 	

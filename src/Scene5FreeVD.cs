@@ -58,8 +58,7 @@ public class Scene5FreeVD : MonoBehaviour {
 		}
 	}
 	void ProcessCredit(){
-		int a=PlayerPrefs.GetInt ("EarnedVDollar");
-		PlayerPrefs.SetInt("EarnedVDollar",a+500);
+		PlayerPrefs.SetInt("EarnedVDollar",PlayerPrefs.GetInt ("EarnedVDollar")+500);
 		dialog.text="Congratulations 500V$ accredited";
 		Invoke("ClearDialog",15);
 		cashManager.VDUpdate ();
