@@ -93,8 +93,8 @@ public class Scene4LevelManager : MonoBehaviour {
 		int xP = PlayerPrefs.GetInt("xP");
 		carNo = PlayerPrefs.GetInt("CarInUse");
 		LevelNo = PlayerPrefs.GetInt("LevelNo");
-		string txt = PlayerPrefs.GetString("LevelSeleced");
-		string txt1 = PlayerPrefs.GetString("carChoice");
+		string selectedLevel = PlayerPrefs.GetString("LevelSeleced");
+		string carChoice = PlayerPrefs.GetString("carChoice");
 		
 		// Reaching the XP threshold unlocks the car for free and saves it before the purchase
 		// check below.
@@ -110,8 +110,8 @@ public class Scene4LevelManager : MonoBehaviour {
 		}else{
 			// Each level needs one named car, and a level not listed here neither loads nor shows
 			// a message.
-			if(txt == "Level1" || txt == "Level2" || txt == "Level3" || txt == "Level4"){
-				if(txt1 == "Car_1"){
+			if(selectedLevel == "Level1" || selectedLevel == "Level2" || selectedLevel == "Level3" || selectedLevel == "Level4"){
+				if(carChoice == "Car_1"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}
@@ -119,8 +119,8 @@ public class Scene4LevelManager : MonoBehaviour {
 					Debug.Log("You need Car 1");
 					AndroidMessage.Create("Need another Car" , "You need Car 1");
 				}
-			}else if(txt == "Level5" || txt == "Level10"){
-				if(txt1 == "Car_2"){
+			}else if(selectedLevel == "Level5" || selectedLevel == "Level10"){
+				if(carChoice == "Car_2"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}
@@ -128,8 +128,8 @@ public class Scene4LevelManager : MonoBehaviour {
 					Debug.Log("You need Car 2");
 					AndroidMessage.Create("Need another Car" , "You need Car 2");
 				}
-			}else if(txt == "Level6" || txt == "Level7" || txt == "Level8" || txt == "Level9"){
-				if(txt1 == "Car_3"){
+			}else if(selectedLevel == "Level6" || selectedLevel == "Level7" || selectedLevel == "Level8" || selectedLevel == "Level9"){
+				if(carChoice == "Car_3"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}	
@@ -137,8 +137,8 @@ public class Scene4LevelManager : MonoBehaviour {
 					Debug.Log("You need Car 3");
 					AndroidMessage.Create("Need another Car" , "You need Car 3");
 				}
-			}else if(txt == "Level11" || txt == "Level12" || txt == "Level13" || txt == "Level14"){
-				if(txt1 == "Car_4"){
+			}else if(selectedLevel == "Level11" || selectedLevel == "Level12" || selectedLevel == "Level13" || selectedLevel == "Level14"){
+				if(carChoice == "Car_4"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}
@@ -146,8 +146,8 @@ public class Scene4LevelManager : MonoBehaviour {
 					Debug.Log("You need Car 4");
 					AndroidMessage.Create("Need another Car" , "You need Car 4");
 				}
-			}else if(txt == "Level15" || txt == "Level20"){
-				if(txt1 == "Car_5"){
+			}else if(selectedLevel == "Level15" || selectedLevel == "Level20"){
+				if(carChoice == "Car_5"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}
@@ -155,8 +155,8 @@ public class Scene4LevelManager : MonoBehaviour {
 					Debug.Log("You need Car 5");
 					AndroidMessage.Create("Need another Car" , "You need Car 5");
 				}
-			}else if(txt == "Level16" || txt == "Level17" || txt == "Level18" || txt == "Level19"){
-				if(txt1 == "Car_6"){
+			}else if(selectedLevel == "Level16" || selectedLevel == "Level17" || selectedLevel == "Level18" || selectedLevel == "Level19"){
+				if(carChoice == "Car_6"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}
@@ -164,8 +164,8 @@ public class Scene4LevelManager : MonoBehaviour {
 					Debug.Log("You need Car 6");
 					AndroidMessage.Create("Need another Car" , "You need Car 6");
 				}
-			}else if(txt == "Level21"){
-				if(txt1 == "Car_7"){
+			}else if(selectedLevel == "Level21"){
+				if(carChoice == "Car_7"){
 					LoadingTxt.SetActive(true);
 					Application.LoadLevel(PlayerPrefs.GetString("LevelSeleced"));
 				}
