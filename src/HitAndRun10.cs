@@ -106,11 +106,10 @@ public class HitAndRun10 : MonoBehaviour
 
         // The dot product is above 0 only when the car's up axis points below the horizon, meaning
         // it is tilted past 90 degrees.
-        float dotUp = Vector3.Dot(transform.up, Vector3.down);
 
         // The timer starts once on the first upside-down frame. Later frames leave upDown alone so
         // the time keeps running.
-        if (!upDownBool && dotUp > 0f)
+        if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 
         {
 
@@ -126,10 +125,9 @@ public class HitAndRun10 : MonoBehaviour
 
         {
 
-            float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 
             // A dot of exactly 0 (lying on its side) neither starts nor clears the timer.
-            if (dotUp2 < 0f)
+            if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 
             {
 

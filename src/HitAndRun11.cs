@@ -132,11 +132,10 @@ public class HitAndRun11 : MonoBehaviour {
 	
 	void Update () {
 
-		float dotUp = Vector3.Dot(transform.up, Vector3.down);
 		
 		// Flipped means the up axis points below the horizon. The timer starts only on the first
 		// such frame.
-		if (!upDownBool && dotUp > 0f)
+		if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 		{
 			
 			upDown = Time.time;
@@ -150,10 +149,9 @@ public class HitAndRun11 : MonoBehaviour {
 		if (upDownBool)
 		{
 			
-			float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 			
 			// Turning back upright clears the state, so the next flip gets a full two seconds.
-			if (dotUp2 < 0f)
+			if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 			{
 				
 				upDown = Time.time;

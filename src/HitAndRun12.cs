@@ -147,11 +147,10 @@ public class HitAndRun12 : MonoBehaviour {
 	
 	void Update () {
 
-		float dotUp = Vector3.Dot(transform.up, Vector3.down);
 		
 		// Above 0 means the car's up axis points downward. The start time is recorded once per
 		// flip.
-		if (!upDownBool && dotUp > 0f)
+		if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 		{
 			
 			upDown = Time.time;
@@ -165,10 +164,9 @@ public class HitAndRun12 : MonoBehaviour {
 		if (upDownBool)
 		{
 			
-			float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 			
 			// Righting the car resets the flag, so a later flip starts a new two-second count.
-			if (dotUp2 < 0f)
+			if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 			{
 				
 				upDown = Time.time;

@@ -85,11 +85,10 @@ public class HitAndRun13 : MonoBehaviour {
 	
 	void Update () {
 
-		float dotUp = Vector3.Dot(transform.up, Vector3.down);
 		
 		// The car counts as flipped once its up axis points below the horizon. The timer starts
 		// only on entry.
-		if (!upDownBool && dotUp > 0f)
+		if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 		{
 			
 			upDown = Time.time;
@@ -103,10 +102,9 @@ public class HitAndRun13 : MonoBehaviour {
 		if (upDownBool)
 		{
 			
-			float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 			
 			// A dot of exactly 0 leaves the state unchanged.
-			if (dotUp2 < 0f)
+			if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 			{
 				
 				upDown = Time.time;

@@ -95,10 +95,9 @@ public class HitAndRun14 : MonoBehaviour {
 	
 	void Update () {
 
-		float dotUp = Vector3.Dot(transform.up, Vector3.down);
 		
 		// Starts the timer on the first frame where the car's up axis points downward.
-		if (!upDownBool && dotUp > 0f)
+		if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 		{
 			
 			upDown = Time.time;
@@ -112,10 +111,9 @@ public class HitAndRun14 : MonoBehaviour {
 		if (upDownBool)
 		{
 			
-			float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 			
 			// Turning back upright cancels the pending loss and clears the flag.
-			if (dotUp2 < 0f)
+			if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 			{
 				
 				upDown = Time.time;

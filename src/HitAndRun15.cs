@@ -105,10 +105,9 @@ public class HitAndRun15 : MonoBehaviour {
 
 	void Update () {
 
-		float dotUp = Vector3.Dot(transform.up, Vector3.down);
 
 		// Above 0 means the car is tilted past 90 degrees. The start time is taken once per flip.
-		if (!upDownBool && dotUp > 0f)
+		if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 
 		{
 
@@ -124,10 +123,9 @@ public class HitAndRun15 : MonoBehaviour {
 
 		{
 
-			float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 
 			// Coming back upright resets the timer for the next flip.
-			if (dotUp2 < 0f)
+			if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 
 			{
 

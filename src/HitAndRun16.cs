@@ -102,11 +102,10 @@ public class HitAndRun16 : MonoBehaviour {
 	
 	void Update () {
 
-		float dotUp = Vector3.Dot(transform.up, Vector3.down);
 		
 		// The car counts as flipped once its up axis points below the horizon. The timer starts on
 		// entry only.
-		if (!upDownBool && dotUp > 0f)
+		if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 		{
 			
 			upDown = Time.time;
@@ -120,10 +119,9 @@ public class HitAndRun16 : MonoBehaviour {
 		if (upDownBool)
 		{
 			
-			float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 			
 			// Righting the car clears the flag so a later flip gets a full two seconds.
-			if (dotUp2 < 0f)
+			if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 			{
 				
 				upDown = Time.time;

@@ -103,10 +103,9 @@ public class HitAndRun20 : MonoBehaviour
     void Update()
     {
 
-        float dotUp = Vector3.Dot(transform.up, Vector3.down);
 
         // Records when the car's up axis first points below the horizon.
-        if (!upDownBool && dotUp > 0f)
+        if (!upDownBool && Vector3.Dot(transform.up, Vector3.down) > 0f)
 
         {
 
@@ -122,10 +121,9 @@ public class HitAndRun20 : MonoBehaviour
 
         {
 
-            float dotUp2 = Vector3.Dot(transform.up, Vector3.down);
 
             // A dot of exactly 0 (lying on its side) leaves the state unchanged.
-            if (dotUp2 < 0f)
+            if (Vector3.Dot(transform.up, Vector3.down) < 0f)
 
             {
 
