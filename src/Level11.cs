@@ -144,14 +144,14 @@ public class Level11 : MonoBehaviour {
 		if (timeStartBool) {
 			time -= Time.deltaTime;
 			// Example: time 75.5 gives sec 15.5, min 1 and frameStamp 50. The first field shows
-			// min % 60, which is minutes despite the name hrs.
+			// minutes, min % 60.
 			float sec = time % 60;
 			int min = (int)(time / 60);
-			int hrs = min % 60;
+			int minutes = min % 60;
 			float frameStamp = (time * 100) % 100;
 
 			if (!oneTime2) {
-				Timer.text = string.Format ("{0:00} : {1:00} : {2:000}", hrs, sec, frameStamp);
+				Timer.text = string.Format ("{0:00} : {1:00} : {2:000}", minutes, sec, frameStamp);
 			}
 			// oneTime2 freezes the display and makes sure the timeout calls Loss only once.
 			if (time <= 0 && !oneTime2) {

@@ -131,11 +131,11 @@ public class Level12 : MonoBehaviour {
 			// Example: time 42.25 gives 00 minutes, sec 42.25 and frameStamp 25.
 			float sec = time % 60;
 			int min = (int)(time / 60);
-			int hrs = min % 60;
+			int minutes = min % 60;
 			float frameStamp = (time * 100) % 100;
 
 			if (!oneTime2) {
-				Timer.text = string.Format ("{0:00} : {1:00} : {2:000}", hrs, sec, frameStamp);
+				Timer.text = string.Format ("{0:00} : {1:00} : {2:000}", minutes, sec, frameStamp);
 			}
 			// The display freezes and Loss runs once when the time reaches zero or below.
 			if (time <= 0 && !oneTime2) {
